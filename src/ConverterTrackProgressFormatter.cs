@@ -1,0 +1,9 @@
+namespace Converter
+{
+	public class ConverterTrackProgressFormatter : IConverterTrackProgressFormatter
+	{
+		public ConverterTrackProgressFormatter()
+		{
+		}
+	}
+}

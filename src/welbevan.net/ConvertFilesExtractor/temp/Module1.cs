@@ -1,0 +1,1121 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Runtime.InteropServices;
+using System.Security;
+
+internal unsafe partial class Module1
+{
+    internal static void bwm(CDVDRecordingWizardSheet* f)
+    {
+        for (int p = 0; p < 2; p = p + 1)
+        {
+            *(int*)((nint)f + 188 + p * 4) = 0;
+        }
+
+        CDVDRecordingWizardPage1* page1Memory = (CDVDRecordingWizardPage1*)@new(448u);
+        bool page1Constructed = false;
+        CDVDRecordingWizardPage1* on;
+        try
+        {
+            CDVDRecordingWizardPage1* @if;
+            if (page1Memory != null)
+            {
+                CDVDRecordingWizardSheet* @in;
+                if (f != null)
+                {
+                    @in = (CDVDRecordingWizardSheet*)((nint)f + 172);
+                }
+                else
+                {
+                    @in = (CDVDRecordingWizardSheet*)0;
+                }
+
+                @if = buc(page1Memory, (CWnd*)f, (IDVDRecordingWizardSheet*)@in);
+            }
+            else
+            {
+                @if = (CDVDRecordingWizardPage1*)0;
+            }
+
+            on = @if;
+            page1Constructed = true;
+        }
+        finally
+        {
+            if (!page1Constructed)
+            {
+                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&brg), (void*)page1Memory);
+            }
+        }
+
+        *(int*)((nint)f + 188 + unchecked(4 * 0)) = (int)on;
+        CDVDRecordingWizardPage2* page2Memory = (CDVDRecordingWizardPage2*)@new(344u);
+        bool page2Constructed = false;
+        CDVDRecordingWizardPage2* @is;
+        try
+        {
+            CDVDRecordingWizardPage2* @do;
+            if (page2Memory != null)
+            {
+                CDVDRecordingWizardSheet* hr;
+                if (f != null)
+                {
+                    hr = (CDVDRecordingWizardSheet*)((nint)f + 172);
+                }
+                else
+                {
+                    hr = (CDVDRecordingWizardSheet*)0;
+                }
+
+                @do = bus(page2Memory, (CWnd*)f, (IDVDRecordingWizardSheet*)hr);
+            }
+            else
+            {
+                @do = (CDVDRecordingWizardPage2*)0;
+            }
+
+            @is = @do;
+            page2Constructed = true;
+        }
+        finally
+        {
+            if (!page2Constructed)
+            {
+                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&brg), (void*)page2Memory);
+            }
+        }
+
+        CDVDRecordingWizardPage2* t = @is;
+        *(int*)((nint)f + 192) = (int)t;
+        CDVDRecordingWizardPage2* by;
+        if (t != null)
+        {
+            by = (CDVDRecordingWizardPage2*)((nint)t + 312);
+        }
+        else
+        {
+            by = (CDVDRecordingWizardPage2*)0;
+        }
+
+        bxi(f, (ITrackConversionProgressListener*)by);
+    }
+
+    internal static CDVDRecordingWizardPage* bwo(CDVDRecordingWizardSheet* f, int idx)
+    {
+        CDVDRecordingWizardPage* p;
+        if (!bws(f, idx))
+        {
+            p = (CDVDRecordingWizardPage*)0;
+        }
+        else
+        {
+            p = (CDVDRecordingWizardPage*)*(int*)((nint)f + 188 + idx * 4);
+        }
+
+        return p;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool bwr(CDVDRecordingWizardSheet* f)
+    {
+        bwq(f, *(int*)((nint)f + 196));
+        *(int*)((nint)f + 196) = *(int*)((nint)f + 196) + 1;
+        bool p = bwp(f, *(int*)((nint)f + 196));
+        return p;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool bws(CDVDRecordingWizardSheet* f, int idx)
+    {
+        int p;
+        if (idx >= 0 && idx < 2)
+        {
+            p = 1;
+        }
+        else
+        {
+            p = 0;
+        }
+
+        bool t = p != 0;
+        return t;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool bwt(CDVDRecordingWizardSheet* f, int idx)
+    {
+        int t;
+        if (idx == 1)
+        {
+            t = 1;
+        }
+        else
+        {
+            t = 0;
+        }
+
+        bool p = t != 0;
+        return p;
+    }
+
+    internal static void bwu(CDVDRecordingWizardSheet* f)
+    {
+        bwd((CDVDRecordingWizardSheet*)((nint)f - 172));
+    }
+
+    internal static void bwv(CDVDRecordingWizardSheet* f)
+    {
+        bwc((CDVDRecordingWizardSheet*)((nint)f - 172));
+    }
+
+    internal static void bwy(CDVDRecordingWizardSheet* f, [MarshalAs(UnmanagedType.U1)] bool state)
+    {
+        *(bool*)((nint)f - 172 + 204) = state;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool bwz(CDVDRecordingWizardSheet* f)
+    {
+        bool p = *(byte*)((nint)f - 172 + 204) != 0;
+        return p;
+    }
+
+    internal static void bxa(CDVDRecordingWizardSheet* f, [MarshalAs(UnmanagedType.U1)] bool hasErrors)
+    {
+        *(bool*)((nint)f - 172 + 205) = hasErrors;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool bxb(CDVDRecordingWizardSheet* f)
+    {
+        bool p = *(byte*)((nint)f - 172 + 205) != 0;
+        return p;
+    }
+
+    internal static void bxc(CDVDRecordingWizardSheet* f, [MarshalAs(UnmanagedType.U1)] bool hasErrors)
+    {
+        *(bool*)((nint)f - 172 + 206) = hasErrors;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool bxd(CDVDRecordingWizardSheet* f)
+    {
+        bool p = *(byte*)((nint)f - 172 + 206) != 0;
+        return p;
+    }
+
+    internal static void bxe(CDVDRecordingWizardSheet* f)
+    {
+        if (ctr())
+        {
+            return;
+        }
+
+        bxg((CDVDRecordingWizardSheet*)((nint)f - 172));
+        bwg((CDVDRecordingWizardSheet*)((nint)f - 172));
+    }
+
+    internal static void bxf(CDVDRecordingWizardSheet* f)
+    {
+        bxh((CDVDRecordingWizardSheet*)((nint)f - 172));
+    }
+
+    internal static void bxi(CDVDRecordingWizardSheet* f, ITrackConversionProgressListener* pListener)
+    {
+        ckx((CTrackConversionProgressNotifier*)((nint)f + 212), pListener);
+    }
+
+    internal static void bxj(CDVDRecordingWizardSheet* f, ITrackConversionProgressListener* pListener)
+    {
+        cky((CTrackConversionProgressNotifier*)((nint)f + 212), pListener);
+    }
+
+    internal static void bxl(CDVDRecordingWizardSheet* f, ATL.af* trackFilePath, CRect videoWindowRect)
+    {
+        das(trackFilePath);
+    }
+
+    internal static void bxq(CDVDRecordingWizardSheet* f, ATL.af* trackFilePath)
+    {
+        das(trackFilePath);
+    }
+
+    internal static CRuntimeClass* bxt()
+    {
+        CRuntimeClass* f = djy();
+        return f;
+    }
+
+    internal static AFX_MSGMAP* bxv(CFullScreenDlg* f)
+    {
+        AFX_MSGMAP* p = bxw();
+        return p;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool byc(CFullScreenDlg* f)
+    {
+        bool p;
+        if (*(int*)((nint)f - 168 + 32) != 0 && IsWindow(*(int*)((nint)f - 168 + 32)) != 0)
+        {
+            p = true;
+        }
+        else
+        {
+            p = false;
+        }
+
+        return p;
+    }
+
+    internal static int byd(CFullScreenDlg* f)
+    {
+        int p;
+        djp((CDialog*)f);
+        nint hr = (nint)f + 172;
+        uint t = aif;
+        dkh((CGdiObject*)hr, (void*)CreateSolidBrush(t));
+        byi(f);
+        p = 1;
+        return p;
+    }
+
+    internal static void bye(CFullScreenDlg* f)
+    {
+        dki((CGdiObject*)((nint)f + 172));
+        djn((CWnd*)f);
+    }
+
+    internal static void byf(CFullScreenDlg* f)
+    {
+    }
+
+    internal static void byg(CFullScreenDlg* f)
+    {
+    }
+
+    internal static HBRUSH__* byh(CFullScreenDlg* f, CDC* pDC, CWnd* pWnd, uint nCtlColor)
+    {
+        CBrush* hr = (CBrush*)((nint)f + 172);
+        int ar;
+        if (hr == null)
+        {
+            ar = 0;
+        }
+        else
+        {
+            ar = *(int*)((nint)hr + 4);
+        }
+
+        HBRUSH__* t = (HBRUSH__*)ar;
+        return t;
+    }
+
+    internal static void byk(CObject* f)
+    {
+    }
+
+    internal static double byt(CWndFPSReader* f)
+    {
+        int p;
+        if (!bys(f))
+        {
+            double t = 0.0d;
+            return t;
+        }
+
+        p = 0;
+        while (diu((CTThreadObject*)f))
+        {
+            if (p > 5000)
+            {
+                dit((CTThreadObject*)f);
+            }
+
+            Sleep(10u);
+            p = p + 10;
+        }
+
+        double fps = *(double*)((nint)f + 104);
+        return fps;
+    }
+
+    internal static void byw(std.hu* f)
+    {
+        std.hz* p = (std.hz*)f;
+        cag(p, (std.ib*)f);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool bza(CPPQConnector* f)
+    {
+        bool ar;
+        if (!bzc(f))
+        {
+            ar = false;
+            return ar;
+        }
+
+        CConversionProgressReporter* trackReporter = cea();
+        CPPQConnector* t;
+        if (f != null)
+        {
+            t = (CPPQConnector*)((nint)f + 56);
+        }
+        else
+        {
+            t = (CPPQConnector*)0;
+        }
+
+        cel(trackReporter, (ITrackConversionProgressListener*)t);
+        CConversionProgressReporter* sessionReporter = cea();
+        CPPQConnector* sessionListener;
+        if (f != null)
+        {
+            sessionListener = (CPPQConnector*)((nint)f + 60);
+        }
+        else
+        {
+            sessionListener = (CPPQConnector*)0;
+        }
+
+        ceh(sessionReporter, (IConversionSessionListener*)sessionListener);
+        ar = true;
+        return ar;
+    }
+
+    internal static void bzb(CPPQConnector* f)
+    {
+        CConversionProgressReporter* trackReporter = cea();
+        CPPQConnector* t;
+        if (f != null)
+        {
+            t = (CPPQConnector*)((nint)f + 56);
+        }
+        else
+        {
+            t = (CPPQConnector*)0;
+        }
+
+        cem(trackReporter, (ITrackConversionProgressListener*)t);
+        CConversionProgressReporter* sessionReporter = cea();
+        CPPQConnector* by;
+        if (f != null)
+        {
+            by = (CPPQConnector*)((nint)f + 60);
+        }
+        else
+        {
+            by = (CPPQConnector*)0;
+        }
+
+        cei(sessionReporter, (IConversionSessionListener*)by);
+        bzd(f);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool bzc(CPPQConnector* f)
+    {
+        bool p;
+        if (diw((CTThreadObject*)f) == -1)
+        {
+            p = false;
+        }
+        else
+        {
+            dkn((CTThreadObject*)f, unchecked((int)0xFFFFFFFE));
+            div((CTThreadObject*)f);
+            p = true;
+        }
+
+        return p;
+    }
+
+    internal static void bzd(CPPQConnector* f)
+    {
+        if (diu((CTThreadObject*)f))
+        {
+            dit((CTThreadObject*)f);
+            while (div((CTThreadObject*)f) > 1u)
+            {
+            }
+
+            while (diu((CTThreadObject*)f))
+            {
+                Sleep(10u);
+            }
+        }
+    }
+
+    internal static ITrackConversionProgressListener* bzj(CPPQConnector* f)
+    {
+        ITrackConversionProgressListener* p = (ITrackConversionProgressListener*)((nint)f - 52);
+        nint t;
+        if (p != null)
+        {
+            t = (nint)f - 52 + 56;
+        }
+        else
+        {
+            t = 0;
+        }
+
+        return (ITrackConversionProgressListener*)t;
+    }
+
+    internal static void bzn(std.ee* f)
+    {
+        std.ek* p = (std.ek*)f;
+        cad(p, (std.em*)f);
+    }
+
+    internal static void bzq(CPPQConnector* f, ATL.af* trackFilePath, CRect videoWindowRect)
+    {
+        das(trackFilePath);
+    }
+
+    internal static void bzy(std.hx* f)
+    {
+        std.hz* ar = (std.hz*)f;
+        std.hy* p = (std.hy*)*(int*)ar;
+        int root = *(int*)((nint)p + 4);
+        std.hx* tree = f;
+        std.hy* t = (std.hy*)root;
+        while (*(sbyte*)((nint)t + 13) == 0)
+        {
+            caf(ar, (std.ib*)tree, (std.hy*)*(int*)((nint)t + 8));
+            std.hy* by;
+            std.hy** @do = (std.hy**)t;
+            by = t;
+            t = (std.hy*)*(int*)@do;
+            cbg((std.ib*)tree, by);
+        }
+
+        *(int*)((nint)p + 4) = (int)p;
+        *(int*)p = (int)p;
+        *(int*)((nint)p + 8) = (int)p;
+        *(int*)((nint)ar + 4) = 0;
+    }
+
+    internal static void caf(std.hz* f, std.ib* _Al, std.hy* _Rootnode)
+    {
+        while (*(sbyte*)((nint)_Rootnode + 13) == 0)
+        {
+            caf(f, _Al, (std.hy*)*(int*)((nint)_Rootnode + 8));
+            std.hy* p;
+            std.hy** t = (std.hy**)_Rootnode;
+            p = _Rootnode;
+            _Rootnode = (std.hy*)*(int*)t;
+            cbg(_Al, p);
+        }
+    }
+
+    internal static std.ej* cah(std.em* _Al)
+    {
+        std.ej* f = cam(_Al, 1u);
+        std.ej** ar = (std.ej**)((nint)f + 4);
+        std.ej** hr = (std.ej**)((nint)f + 8);
+        std.ej* p = f;
+        std.ej** t = (std.ej**)p;
+        *(int*)t = (int)p;
+        *(int*)ar = (int)p;
+        *(int*)hr = (int)p;
+        *(sbyte*)((nint)f + 12) = 1;
+        *(sbyte*)((nint)f + 13) = 1;
+        std.ej* node = f;
+        return node;
+    }
+
+    internal static std.hy* cai(std.ib* _Al)
+    {
+        std.hy* f = cap(_Al, 1u);
+        std.hy** ar = (std.hy**)((nint)f + 4);
+        std.hy** hr = (std.hy**)((nint)f + 8);
+        std.hy* p = f;
+        std.hy** t = (std.hy**)p;
+        *(int*)t = (int)p;
+        *(int*)ar = (int)p;
+        *(int*)hr = (int)p;
+        *(sbyte*)((nint)f + 12) = 1;
+        *(sbyte*)((nint)f + 13) = 1;
+        std.hy* node = f;
+        return node;
+    }
+
+    internal static std.ej* cam(std.em* f, uint _Count)
+    {
+        if (_Count > 178956970u)
+        {
+            bff();
+        }
+
+        uint p = _Count * 24u;
+        void* t;
+        if (p >= 4096u)
+        {
+            t = bez(p);
+        }
+        else
+        {
+            if (p != 0u)
+            {
+                t = @new(p);
+            }
+            else
+            {
+                t = (void*)0;
+            }
+        }
+
+        std.ej* ar = (std.ej*)t;
+        return ar;
+    }
+
+    internal static std.hy* cap(std.ib* f, uint _Count)
+    {
+        if (_Count > 178956970u)
+        {
+            bff();
+        }
+
+        uint p = _Count * 24u;
+        void* t;
+        if (p >= 4096u)
+        {
+            t = bez(p);
+        }
+        else
+        {
+            if (p != 0u)
+            {
+                t = @new(p);
+            }
+            else
+            {
+                t = (void*)0;
+            }
+        }
+
+        std.hy* ar = (std.hy*)t;
+        return ar;
+    }
+
+    internal static void caq(std.ih* f)
+    {
+        cas((std.ie*)f);
+    }
+
+    internal static void car(std.en* f)
+    {
+        cat((std.ei*)f);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool cba(std.el* f, std.ej* _Bound, ATL.af* _Keyval)
+    {
+        bool t;
+        if (*(sbyte*)((nint)_Bound + 13) == 0)
+        {
+            std.ej* ar;
+            ar = (std.ej*)((nint)_Bound + 16);
+            int by;
+            if (dav(_Keyval, daq((ATL.aq*)ar)) < 0)
+            {
+                by = 1;
+            }
+            else
+            {
+                by = 0;
+            }
+
+            if ((byte)by == 0)
+            {
+                t = true;
+                return t;
+            }
+        }
+
+        t = false;
+        return t;
+    }
+
+    internal static void cbc(std.ek* f, std.em* _Al, std.ej* _Rootnode)
+    {
+        while (*(sbyte*)((nint)_Rootnode + 13) == 0)
+        {
+            cbc(f, _Al, (std.ej*)*(int*)((nint)_Rootnode + 8));
+            std.ej* p;
+            std.ej** t = (std.ej**)_Rootnode;
+            p = _Rootnode;
+            _Rootnode = (std.ej*)*(int*)t;
+            cbi(_Al, p);
+        }
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool cbe(std.hx* f, std.hy* _Bound, ATL.af* _Keyval)
+    {
+        bool t;
+        if (*(sbyte*)((nint)_Bound + 13) == 0)
+        {
+            std.hy* ar;
+            ar = (std.hy*)((nint)_Bound + 16);
+            int by;
+            if (dav(_Keyval, daq((ATL.aq*)ar)) < 0)
+            {
+                by = 1;
+            }
+            else
+            {
+                by = 0;
+            }
+
+            if ((byte)by == 0)
+            {
+                t = true;
+                return t;
+            }
+        }
+
+        t = false;
+        return t;
+    }
+
+    internal static void cbo(IPostProcessingQueue.CJob* f, ATL.af* statusText, ATL.af* tooltipText, int* iProgressPercent)
+    {
+        dlc((ATL.aq*)statusText);
+        dlc((ATL.aq*)tooltipText);
+        *iProgressPercent = -1;
+    }
+
+    internal static ConverterDefs.EConversionResults cbr(CONVERSION_RESULT conversionResult)
+    {
+        ConverterDefs.EConversionResults f = (ConverterDefs.EConversionResults)0;
+        ConverterDefs.EConversionResults result;
+        switch (conversionResult)
+        {
+            case CONVERSION_RESULT.SUCCESS_WITH_ERRORS:
+            {
+                f = (ConverterDefs.EConversionResults)2;
+                break;
+            }
+
+            case CONVERSION_RESULT.SUCCESS:
+            {
+                f = (ConverterDefs.EConversionResults)1;
+                break;
+            }
+
+            case CONVERSION_RESULT.FAILED:
+            {
+                f = (ConverterDefs.EConversionResults)3;
+                break;
+            }
+        }
+
+        result = f;
+        return result;
+    }
+
+    internal static ConverterDefs.EPlayer cbs(PLAYER_PROXY playerProxy)
+    {
+        ConverterDefs.EPlayer f = (ConverterDefs.EPlayer)(-1);
+        ConverterDefs.EPlayer result;
+        switch (playerProxy)
+        {
+            case PLAYER_PROXY.WMP:
+            {
+                f = (ConverterDefs.EPlayer)0;
+                break;
+            }
+
+            case PLAYER_PROXY.ARCADE:
+            {
+                f = (ConverterDefs.EPlayer)1;
+                break;
+            }
+
+            case PLAYER_PROXY.TORMERA:
+            {
+                f = (ConverterDefs.EPlayer)2;
+                break;
+            }
+        }
+
+        result = f;
+        return result;
+    }
+
+    internal static void cbx(CPPQItem* f, int recordedDuration)
+    {
+        *(int*)((nint)f + 28) = recordedDuration;
+    }
+
+    internal static void cby(CPPQItem* f, [MarshalAs(UnmanagedType.U1)] bool wasCanceled)
+    {
+        if (wasCanceled)
+        {
+            *(sbyte*)((nint)f + 571) = 1;
+        }
+    }
+
+    internal static void ccc(CPPQItem* f, [MarshalAs(UnmanagedType.U1)] bool isFinished)
+    {
+        *(bool*)((nint)f + 569) = isFinished;
+    }
+
+    internal static void ccd(CPPQItem* f, [MarshalAs(UnmanagedType.U1)] bool failedInPpq)
+    {
+        *(bool*)((nint)f + 570) = failedInPpq;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool cce(CPPQItem* f)
+    {
+        bool p = *(byte*)((nint)f + 568) != 0;
+        return p;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool ccf(CPPQItem* f)
+    {
+        bool p;
+        if (*(byte*)((nint)f + 568) != 0 && *(byte*)((nint)f + 569) != 0)
+        {
+            p = true;
+        }
+        else
+        {
+            p = false;
+        }
+
+        return p;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool ccg(CPPQItem* f)
+    {
+        bool p;
+        if (*(byte*)((nint)f + 569) == 0 && *(byte*)((nint)f + 570) == 0)
+        {
+            p = true;
+        }
+        else
+        {
+            p = false;
+        }
+
+        return p;
+    }
+
+    internal static void ccj(CPPQItem* f)
+    {
+        *(sbyte*)((nint)f + 568) = 1;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool cck(CPPQItem* f)
+    {
+        bool p = false;
+        return p;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool ccl(CPPQItem* f)
+    {
+        bool p = false;
+        return p;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool ccm(CPPQItem* f)
+    {
+        bool p = *(byte*)((nint)f + 571) != 0;
+        return p;
+    }
+
+    internal static void ccn(CPPQItem* f)
+    {
+        ccc(f, true);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool ccp(CPPQItem* f, CTrackFinalizationData* finalizationData)
+    {
+        bool p;
+        if (*(byte*)((nint)f + 12) != 0)
+        {
+            p = false;
+        }
+        else if (*(byte*)((nint)f + 496) != 0)
+        {
+            p = false;
+        }
+        else
+        {
+            p = ccq(f, finalizationData) && *(byte*)((nint)finalizationData + 452) == 0;
+        }
+
+        return p;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool ccq(CPPQItem* f, CTrackFinalizationData* finalizationData)
+    {
+        bool p = *(byte*)((nint)finalizationData + 454) == 0;
+        return p;
+    }
+
+    [SecuritySafeCritical]
+    internal static MediaManager.Tagging.TagsCollection ccw(TagsCollectionInterchange* f)
+    {
+        MediaManager.Tagging.TagsCollection p = (MediaManager.Tagging.TagsCollection)((System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)f)).Target;
+        return p;
+    }
+
+    internal static void ccz(CPictureTagArgs* f, CArchive* archive)
+    {
+        int t;
+        if ((*(int*)((nint)archive + 24) & 1) == 0)
+        {
+            t = 1;
+        }
+        else
+        {
+            t = 0;
+        }
+
+        if (t != 0)
+        {
+            dks(archive, (uint)(*(int*)((nint)f + 8)));
+        }
+        else
+        {
+            uint p = dkr(archive);
+            cdb(f, (int)p, -1);
+        }
+
+        cdc(archive, (RSTagLib.CPictureTag*)*(int*)((nint)f + 4), *(int*)((nint)f + 8));
+    }
+
+    internal static void cdc(CArchive* ar, RSTagLib.CPictureTag* pElements, int nCount)
+    {
+        int @if;
+        if (nCount != 0 && pElements == null)
+        {
+            @if = 0;
+        }
+        else
+        {
+            @if = 1;
+        }
+
+        uint @in;
+        int @is = @if;
+        if (@is == 0)
+        {
+            AfxThrowInvalidArgException();
+        }
+
+        int on;
+        if ((*(int*)((nint)ar + 24) & 1) == 0)
+        {
+            on = 1;
+        }
+        else
+        {
+            on = 0;
+        }
+
+        if (on != 0)
+        {
+            uint p = (uint)nCount;
+            RSTagLib.CPictureTag* @do = pElements;
+            while (p > 0u)
+            {
+                uint @or;
+                if (p < 89478485u)
+                {
+                    @or = p;
+                }
+                else
+                {
+                    @or = 89478485u;
+                }
+
+                uint by = @or;
+                dkp(ar, (void*)@do, by * 24u);
+                p = p - by;
+                @do = (RSTagLib.CPictureTag*)((nint)@do + (int)(by * 24u));
+            }
+        }
+        else
+        {
+            uint f = (uint)nCount;
+            RSTagLib.CPictureTag* @as = pElements;
+            while (f > 0u)
+            {
+                uint @add;
+                if (f < 89478485u)
+                {
+                    @add = f;
+                }
+                else
+                {
+                    @add = 89478485u;
+                }
+
+                uint t = @add;
+                uint hr = t * 24u;
+                @in = dko(ar, (void*)@as, hr);
+                if (@in != hr)
+                {
+                    AfxThrowArchiveException(3, 0);
+                }
+
+                f = f - t;
+                @as = (RSTagLib.CPictureTag*)((nint)@as + (int)(t * 24u));
+            }
+        }
+    }
+
+    [SecuritySafeCritical]
+    internal static IEnumerable<MediaManager.Model.MediaFile> cds(CPersistObjects* f)
+    {
+        IEnumerable<MediaManager.Model.MediaFile> p = (IEnumerable<MediaManager.Model.MediaFile>)((System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)f)).Target;
+        return p;
+    }
+
+    [SecurityCritical]
+    [DebuggerStepThrough]
+    internal static void cdt(CPersistObjects* f)
+    {
+        ((System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)f)).Free();
+        *(int*)f = 0;
+    }
+
+    internal static void ced(std.iv* f)
+    {
+        std.jk* p = (std.jk*)f;
+        cgv(p, (std.jp*)f);
+    }
+
+    internal static void cef(CConversionProgressReporter* f, ITormeraManager* pTormeraManager, IConverterFeatures* pITormeraFeatures)
+    {
+        *(int*)((nint)f + 12) = (int)pTormeraManager;
+        *(int*)((nint)f + 16) = (int)pITormeraFeatures;
+    }
+
+    internal static void ceg(CConversionProgressReporter* f)
+    {
+        *(int*)((nint)f + 256) = 0;
+        *(int*)((nint)f + 260) = 0;
+        *(int*)((nint)f + 264) = 0;
+        *(int*)((nint)f + 268) = 0;
+        *(int*)((nint)f + 272) = 0;
+        *(int*)((nint)f + 280) = 0;
+        *(int*)((nint)f + 284) = 0;
+        *(double*)((nint)f + 304) = 0.0d;
+        *(int*)((nint)f + 288) = 0;
+        *(sbyte*)((nint)f + 292) = 0;
+        *(int*)((nint)f + 296) = 0;
+        *(double*)((nint)f + 312) = 0.0d;
+        *(double*)((nint)f + 320) = 0.0d;
+        *(int*)((nint)f + 276) = 0;
+    }
+
+    internal static void ceh(CConversionProgressReporter* f, IConversionSessionListener* pListener)
+    {
+        cis((CConversionSessionNotifier*)((nint)f + 20), pListener);
+    }
+
+    internal static void cei(CConversionProgressReporter* f, IConversionSessionListener* pListener)
+    {
+        cit((CConversionSessionNotifier*)((nint)f + 20), pListener);
+    }
+
+    internal static void cej(CConversionProgressReporter* f, ITotalConversionProgressListener* pListener)
+    {
+        cjr((CTotalConversionProgressNotifier*)((nint)f + 60), pListener);
+    }
+
+    internal static void cek(CConversionProgressReporter* f, ITotalConversionProgressListener* pListener)
+    {
+        cjs((CTotalConversionProgressNotifier*)((nint)f + 60), pListener);
+    }
+
+    internal static void cel(CConversionProgressReporter* f, ITrackConversionProgressListener* pListener)
+    {
+        ckx((CTrackConversionProgressNotifier*)((nint)f + 104), pListener);
+    }
+
+    internal static void cem(CConversionProgressReporter* f, ITrackConversionProgressListener* pListener)
+    {
+        cky((CTrackConversionProgressNotifier*)((nint)f + 104), pListener);
+    }
+
+    internal static void cen(CConversionProgressReporter* f, ITrackRecordingPreview* trackRecordingPreview)
+    {
+        *(int*)((nint)f + 148) = (int)trackRecordingPreview;
+    }
+
+    internal static void cep(CConversionProgressReporter* f, [MarshalAs(UnmanagedType.U1)] bool shutdown, [MarshalAs(UnmanagedType.U1)] bool useVcdInstead)
+    {
+        dly((CMultimediaTimer*)((nint)f + 228));
+        cft(f);
+        ciw((CConversionSessionNotifier*)((nint)f + 20), shutdown, useVcdInstead);
+        cju((CTotalConversionProgressNotifier*)((nint)f + 60), shutdown, useVcdInstead);
+        *(int*)((nint)f + 364) = 0;
+    }
+
+    internal static void ceq(CConversionProgressReporter* f, int trackCount, [MarshalAs(UnmanagedType.U1)] bool hasAllTrackDuration, int allTracksDuration, [MarshalAs(UnmanagedType.U1)] bool hasProtectedTracks)
+    {
+        *(int*)((nint)f + 288) = allTracksDuration;
+        *(int*)((nint)f + 272) = trackCount;
+        dlx((CMultimediaTimer*)((nint)f + 228));
+        cjv((CTotalConversionProgressNotifier*)((nint)f + 60), trackCount, hasAllTrackDuration, allTracksDuration, hasProtectedTracks);
+    }
+
+    internal static void cff(CConversionProgressReporter* f)
+    {
+        int p = *(int*)((nint)f + 280) + *(int*)((nint)f + 284);
+        int t = *(int*)((nint)f + 288);
+        if (p > 0)
+        {
+            t = (*(int*)((nint)f + 288) - p) * *(int*)((nint)f + 296) / p;
+        }
+
+        *(double*)((nint)f + 304) = cfm(f);
+        cjw((CTotalConversionProgressNotifier*)((nint)f + 60), *(int*)((nint)f + 288), p, t, *(double*)((nint)f + 304));
+    }
+
+    internal static void cfg(CConversionProgressReporter* f)
+    {
+        cjy((CTotalConversionProgressNotifier*)((nint)f + 60), (uint)(*(int*)((nint)f + 256)), (uint)(*(int*)((nint)f + 260)), (uint)(*(int*)((nint)f + 264)), (uint)(*(int*)((nint)f + 268)));
+    }
+
+    internal static void cfh(CConversionProgressReporter* f)
+    {
+        cjx((CTotalConversionProgressNotifier*)((nint)f + 60), *(double*)((nint)f + 304));
+    }
+
+    internal static void cfl(CConversionProgressReporter* f, [MarshalAs(UnmanagedType.U1)] bool wasCancelled, CONVERSION_RESULT conversionResult)
+    {
+        if (wasCancelled)
+        {
+            *(int*)((nint)f + 260) = *(int*)((nint)f + 260) + 1;
+        }
+        else
+        {
+            *(int*)((nint)f + 256) = *(int*)((nint)f + 256) + 1;
+            if (conversionResult == CONVERSION_RESULT.FAILED)
+            {
+                *(int*)((nint)f + 268) = *(int*)((nint)f + 268) + 1;
+            }
+        }
+
+        *(int*)((nint)f + 264) = *(int*)((nint)f + 264) - 1;
+        cfg(f);
+    }
+}
