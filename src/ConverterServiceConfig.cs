@@ -5,8 +5,10 @@ namespace Converter
 
 	public class ConverterServiceConfig : IConverterServiceConfig
 	{
-		public void Init()
+		public unsafe void Init()
 		{
+			_pNative = (ConverterServiceConfigNative*)Module1.@new(8u);
+			Module1.SetServiceConfig(Module1.AllocServiceConfig((ServiceConfigHandle*)((byte*)_pNative + 4)), this);
 		}
 		private string _addFilesFilter;
 		private string _addAudiobookFilesFilter;

@@ -6,8 +6,11 @@ namespace Converter
 
 	public class ConverterTrackCollection : IConverterTrackCollection
 	{
-		public void Init()
+		public unsafe void Init()
 		{
+			_pNative = (ConverterTrackCollectionNative*)Module1.@new(12u);
+			Module1.SetTrackCollection(Module1.AllocTrackCollection((TrackCollectionHandle*)((byte*)_pNative + 4)), this);
+			Module1.SetFileAdditionProgress(Module1.AllocFileAdditionProgress((FileAdditionProgressHandle*)((byte*)_pNative + 8)), new ConverterFileAdditionProgress());
 		}
 
 		private FileAdditionStartedDelegate _fileAdditionStarted;

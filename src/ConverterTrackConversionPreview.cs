@@ -6,8 +6,10 @@ namespace Converter
 
 	public class ConverterTrackConversionPreview : IConverterTrackConversionPreview
 	{
-		public void Init()
+		public unsafe void Init()
 		{
+			_pNative = (ConverterTrackConversionPreviewNative*)Module1.@new(12u);
+			Module1.SetConversionPreview(Module1.AllocConversionPreview((ConversionPreviewHandle*)((byte*)_pNative + 8)), this);
 		}
 
 		private TrackPreviewBeginDelegate _trackPreviewBegin;

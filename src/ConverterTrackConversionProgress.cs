@@ -6,8 +6,10 @@ namespace Converter
 
 	public class ConverterTrackConversionProgress : IConverterTrackConversionProgress
 	{
-		public void Init()
+		public unsafe void Init()
 		{
+			_pNative = (ConverterTrackConversionProgressNative*)Module1.@new(8u);
+			Module1.SetConversionProgress(Module1.AllocConversionProgress((ConversionProgressHandle*)((byte*)_pNative + 4)), this);
 		}
 
 		private TrackStatusSetDelegate _trackStatusSet;

@@ -226,7 +226,7 @@ internal unsafe partial class Module1
 
     internal static void DestroyFormatString(CFormatString* self)
     {
-        das((ATL.CString*)self);
+        destroyCString((ATL.CString*)self);
     }
 
     internal static void DestroyOnUiReadyFiles(ConverterBusinessLogicNative.OnUiReadyFiles* self)
@@ -346,7 +346,7 @@ internal unsafe partial class Module1
         else
         {
             int position = *(int*)last;
-            result = bjf(self, position, value);
+            result = pushBackReallocate(self, (ATL.CString*)position, value);
         }
         return result;
     }
@@ -356,7 +356,7 @@ internal unsafe partial class Module1
         std.CStringVectorData* data = (std.CStringVectorData*)self;
         ATL.CString** last = (ATL.CString**)((byte*)data + 4);
         int slot = *(int*)last;
-        dap(slot, value);
+        constructCString((ATL.CString*)slot, value);
         ATL.CString* created = (ATL.CString*)(*(int*)last);
         *(int*)last = *(int*)last + 4;
         return created;
@@ -648,7 +648,7 @@ internal unsafe partial class Module1
         ATL.CString* item = _First;
         for (; item != _Last; item = (ATL.CString*)((byte*)item + 4))
         {
-            das(item);
+            destroyCString(item);
         }
     }
 
@@ -684,7 +684,7 @@ internal unsafe partial class Module1
         item = (ATL.CString*)(*(int*)self);
         for (; item != last; item = (ATL.CString*)((byte*)item + 4))
         {
-            das(item);
+            destroyCString(item);
         }
     }
 
@@ -730,14 +730,14 @@ internal unsafe partial class Module1
     internal static void OnTrackAdded(ConverterTrackCollectionNative* self, ATL.CString* strMediaPath, [MarshalAs(UnmanagedType.U1)] bool hasVideo, [MarshalAs(UnmanagedType.U1)] bool isProtected, [MarshalAs(UnmanagedType.U1)] bool isAudioBook, [MarshalAs(UnmanagedType.U1)] bool isFittedForPerfectAudio)
     {
         TormeraItems.ConverterTrack track = null;
-        track = new TormeraItems.ConverterTrack(new string(daq((ATL.CSimpleString*)strMediaPath)), hasVideo, isProtected, isAudioBook, isFittedForPerfectAudio);
+        track = new TormeraItems.ConverterTrack(new string(daq((ATL.aq*)strMediaPath)), hasVideo, isProtected, isAudioBook, isFittedForPerfectAudio);
         GetTrackCollection((TrackCollectionHandle*)((byte*)self + 4)).raise_TrackAdded(track);
     }
 
     internal static void OnTrackRemoved(ConverterTrackCollectionNative* self, ATL.CString* strMediaPath)
     {
         Converter.ConverterTrackCollection collection = GetTrackCollection((TrackCollectionHandle*)((byte*)self + 4));
-        string path = new string(daq((ATL.CSimpleString*)strMediaPath));
+        string path = new string(daq((ATL.aq*)strMediaPath));
         collection.raise_TrackRemoved(path);
     }
 

@@ -8,12 +8,12 @@ unsafe partial class Module1
     private const int E_OUTOFMEMORY = unchecked((int)0x8007000E);
 
     internal static void trackPreviewEndsWrapper(ConverterTrackConversionPreviewNative* f, [MarshalAs(UnmanagedType.U1)] bool wasCancelled, [MarshalAs(UnmanagedType.U1)] bool isRecordedFileCorrupt, [MarshalAs(UnmanagedType.U1)] bool isProtected) {
-        getPreview((PreviewGcRoot*)((byte*)f + 8)).raise_TrackPreviewEnd(wasCancelled, isRecordedFileCorrupt, isProtected);
+        GetConversionPreview((ConversionPreviewHandle*)((byte*)f + 8)).raise_TrackPreviewEnd(wasCancelled, isRecordedFileCorrupt, isProtected);
     }
 
     internal static void trackPreviewVideoCaptureStatusUpdateWrapper(ConverterTrackConversionPreviewNative* f, CVideoCaptureStatus* videoCaptureStatus) {
         ConverterTrackConversionPreviewNative* self = (ConverterTrackConversionPreviewNative*)((byte*)f - 4);
-        Converter.ConverterTrackConversionPreview pThis = getPreview((PreviewGcRoot*)((byte*)self + 8));
+        Converter.ConverterTrackConversionPreview pThis = GetConversionPreview((ConversionPreviewHandle*)((byte*)self + 8));
         ManagedInterfaces.VideoCaptureStatus managedVideoCaptureStatus = createManagedVideoCaptureStatus(self, videoCaptureStatus);
         pThis.raise_TrackPreviewVideoCaptureStatusUpdate(managedVideoCaptureStatus);
     }
@@ -70,43 +70,43 @@ unsafe partial class Module1
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool vcdSessionStartedWrapper(ConverterVcdwNative* f, int vcdSessionId) {
-        getVcdw((VcdwGcRoot*)((byte*)f + 4)).raise_VcdSessionStarted(vcdSessionId);
+        GetVcdw((VcdwHandle*)((byte*)f + 4)).raise_VcdSessionStarted(vcdSessionId);
         return true;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool vcdSessionEndedWrapper(ConverterVcdwNative* f) {
-        getVcdw((VcdwGcRoot*)((byte*)f + 4)).raise_VcdSessionEnded();
+        GetVcdw((VcdwHandle*)((byte*)f + 4)).raise_VcdSessionEnded();
         return true;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool vcdFilesAddedWrapper(ConverterVcdwNative* f) {
-        getVcdw((VcdwGcRoot*)((byte*)f + 4)).raise_VcdFilesAdded();
+        GetVcdw((VcdwHandle*)((byte*)f + 4)).raise_VcdFilesAdded();
         return true;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool vcdBurningStartedWrapper(ConverterVcdwNative* f) {
-        getVcdw((VcdwGcRoot*)((byte*)f + 4)).raise_VcdBurningStarted();
+        GetVcdw((VcdwHandle*)((byte*)f + 4)).raise_VcdBurningStarted();
         return true;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool vcdBurningEndedWrapper(ConverterVcdwNative* f) {
-        getVcdw((VcdwGcRoot*)((byte*)f + 4)).raise_VcdBurningEnded();
+        GetVcdw((VcdwHandle*)((byte*)f + 4)).raise_VcdBurningEnded();
         return true;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool vcdRippingStartedWrapper(ConverterVcdwNative* f) {
-        getVcdw((VcdwGcRoot*)((byte*)f + 4)).raise_VcdRippingStarted();
+        GetVcdw((VcdwHandle*)((byte*)f + 4)).raise_VcdRippingStarted();
         return true;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool vcdRippingEndedWrapper(ConverterVcdwNative* f) {
-        getVcdw((VcdwGcRoot*)((byte*)f + 4)).raise_VcdRippingEnded();
+        GetVcdw((VcdwHandle*)((byte*)f + 4)).raise_VcdRippingEnded();
         return true;
     }
 
@@ -118,8 +118,8 @@ unsafe partial class Module1
 
     internal static CConversionProblem.FileInfo* pushBack(std.FileInfoVector* f, CConversionProblem.FileInfo* p)
     {
-        CConversionProblem.FileInfo* last = *(CConversionProblem.FileInfo**)((byte*)f + 4);
-        return (last != *(CConversionProblem.FileInfo**)((byte*)f + 8)) ? pushBackInPlace(f, p) : pushBackReallocate(f, last, p);
+        CConversionProblem.FileInfo* last = (CConversionProblem.FileInfo*)*(int*)((byte*)f + 4);
+        return (last != (CConversionProblem.FileInfo*)*(int*)((byte*)f + 8)) ? pushBackInPlace(f, p) : pushBackReallocate(f, last, p);
     }
 
     internal static void destroyFileInfoVector(std.FileInfoVector* f)
@@ -129,18 +129,18 @@ unsafe partial class Module1
 
     internal static ATL.CString* pushBack(std.CStringVector* f, ATL.CString* p)
     {
-        ATL.CString* last = *(ATL.CString**)((byte*)f + 4);
-        return (last != *(ATL.CString**)((byte*)f + 8)) ? pushBackInPlace(f, p) : pushBackReallocate(f, last, p);
+        ATL.CString* last = (ATL.CString*)*(int*)((byte*)f + 4);
+        return (last != (ATL.CString*)*(int*)((byte*)f + 8)) ? pushBackInPlace(f, p) : pushBackReallocate(f, last, p);
     }
 
     internal static ATL.CString* pushBackInPlace(std.CStringVector* f, ATL.CString* p)
     {
-        ATL.CString** last = (ATL.CString**)((byte*)f + 4);
-        ATL.CString* result = *last;
+        int* last = (int*)((byte*)f + 4);
+        ATL.CString* result = (ATL.CString*)*last;
 
-        constructCString(*last, p);
+        constructCString(result, p);
 
-        *last = (ATL.CString*)((byte*)*last + 4);
+        *last = *last + 4;
         return result;
     }
 
@@ -153,18 +153,18 @@ unsafe partial class Module1
     internal static CConversionProblem.FileInfo* _Allocate(std.FileInfoAllocator* f, uint _Count)
     {
         if (_Count > 0x1FFFFFFF)
-            _Throw_bad_array_new_length();
+            bff();
 
         uint size = _Count * 8;
         bool multi_align = size >= 0x1000;
 
-        return (CConversionProblem.FileInfo*)(multi_align ? op_new_aligned(size) : ((size == 0) ? null : op_new(size)));
+        return (CConversionProblem.FileInfo*)(multi_align ? AllocateAligned(size) : ((size == 0) ? null : @new(size)));
     }
 
     internal static void _Tidy(std.FileInfoVectorVal* f)
     {
-        CConversionProblem.FileInfo* last = *(CConversionProblem.FileInfo**)((byte*)f + 4);
-        CConversionProblem.FileInfo* ptr = *(CConversionProblem.FileInfo**)f;
+        CConversionProblem.FileInfo* last = (CConversionProblem.FileInfo*)*(int*)((byte*)f + 4);
+        CConversionProblem.FileInfo* ptr = (CConversionProblem.FileInfo*)*(int*)f;
 
         for (; ptr != last; ptr = (CConversionProblem.FileInfo*)((byte*)ptr + 8))
             destroyCString((ATL.CString*)ptr);
@@ -194,7 +194,7 @@ unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool isRecorderBusy(CDVDRecorder* f)
     {
-        return isThreadActive((CTThreadObject*)((byte*)f + 4));
+        return diu((CTThreadObject*)((byte*)f + 4));
     }
 
     //CDVDRecorder
@@ -218,7 +218,7 @@ unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool isRecordingInProgress(CDVDRecorder* f)
     {
-        return isThreadActive((CTThreadObject*)((byte*)f - 64 + 4));
+        return diu((CTThreadObject*)((byte*)f - 64 + 4));
     }
 
     //CDVDRecorder
@@ -267,7 +267,7 @@ unsafe partial class Module1
         releaseCapturer((CSelfContainedHsdPlayer*)((byte*)self + 276), capturer);
         resetPreviewState(self, 0);
 
-        finishConversion(self, trackFilePath, wasCanceled, conversionResult == CONVERSION_RESULT.CONVERSION_RESULT_SUCCESS);
+        finishConversion(self, trackFilePath, wasCanceled, conversionResult == CONVERSION_RESULT.SUCCESS);
     }
 
     //CDVDRecorder
@@ -297,13 +297,13 @@ unsafe partial class Module1
     //CDVDRecorder
     internal static void addTrackConversionProgressListener(CDVDRecorder* f, ITrackConversionProgressListener* pListener)
     {
-        cTrackConversionProgressNotifierAddListener(/* m_trackConversionProgressNotifier */(CTrackConversionProgressNotifier*)((byte*)f + 304), pListener);
+        ckx(/* m_trackConversionProgressNotifier */(CTrackConversionProgressNotifier*)((byte*)f + 304), pListener);
     }
 
     //CDVDRecorder
     internal static void removeTrackConversionProgressListener(CDVDRecorder* f, ITrackConversionProgressListener* pListener)
     {
-        cTrackConversionProgressNotifierRemoveListener(/* m_trackConversionProgressNotifier */(CTrackConversionProgressNotifier*)((byte*)f + 304), pListener);
+        cky(/* m_trackConversionProgressNotifier */(CTrackConversionProgressNotifier*)((byte*)f + 304), pListener);
     }
 
     //CDVDRecorder
@@ -421,12 +421,12 @@ unsafe partial class Module1
     internal static std.HandleListNode* _Allocate(std.HandleListAllocator* f, uint _Count)
     {
         if (_Count > 357913941)
-            _Throw_bad_array_new_length();
+            bff();
 
         uint size = _Count * 12;
         bool multi_align = size >= 0x1000;
 
-        return (std.HandleListNode*)(multi_align ? op_new_aligned(size) : ((size == 0) ? null : op_new(size)));
+        return (std.HandleListNode*)(multi_align ? AllocateAligned(size) : ((size == 0) ? null : @new(size)));
     }
 
     //CSingleLock
@@ -439,7 +439,7 @@ unsafe partial class Module1
     //CCriticalSection::~CCriticalSection
     internal static void deleteCriticalSection(void* p)
     {
-        op_delete(p);
+        brg(p);
     }
 
     internal static int initCriticalSection(CCriticalSection* f)
@@ -475,13 +475,13 @@ unsafe partial class Module1
     internal static void clear(std.Tree* f)
     {
         std.TreeVal* val = (std.TreeVal*)f;
-        std.TreeNode* head = *(std.TreeNode**)val;
+        std.TreeNode* head = (std.TreeNode*)*(int*)val;
 
-        eraseTree(val, (std.TreeAllocator*)f, *(std.TreeNode**)((byte*)head + 4));
+        eraseTree(val, (std.TreeAllocator*)f, (std.TreeNode*)*(int*)((byte*)head + 4));
 
-        *(std.TreeNode**)((byte*)head + 4) = head;
-        *(std.TreeNode**)head = head;
-        *(std.TreeNode**)((byte*)head + 8) = head;
+        *(int*)((byte*)head + 4) = (int)head;
+        *(int*)head = (int)head;
+        *(int*)((byte*)head + 8) = (int)head;
         *(int*)((byte*)val + 4) = 0;
     }
 
@@ -489,9 +489,9 @@ unsafe partial class Module1
     {
         std.TreeNode* node = _Allocate(_Al, 1u);
 
-        *(std.TreeNode**)node = node;
-        *(std.TreeNode**)((byte*)node + 4) = node;
-        *(std.TreeNode**)((byte*)node + 8) = node;
+        *(int*)node = (int)node;
+        *(int*)((byte*)node + 4) = (int)node;
+        *(int*)((byte*)node + 8) = (int)node;
         *((byte*)node + 12) = 1;
         *((byte*)node + 13) = 1;
 
@@ -501,12 +501,12 @@ unsafe partial class Module1
     internal static std.TreeNode* _Allocate(std.TreeAllocator* f, uint _Count)
     {
         if (_Count > 214748364)
-            _Throw_bad_array_new_length();
+            bff();
 
         uint size = _Count * 20;
         bool multi_align = size >= 0x1000;
 
-        return (std.TreeNode*)(multi_align ? op_new_aligned(size) : ((size == 0) ? null : op_new(size)));
+        return (std.TreeNode*)(multi_align ? AllocateAligned(size) : ((size == 0) ? null : @new(size)));
     }
 
     internal static void destroyContainer(std.Container* f)
@@ -554,7 +554,7 @@ unsafe partial class Module1
 
     internal static IDVDRecordingWizardSheet* wizardPageGetSheet(CDVDRecordingWizardPage* f)
     {
-        return *(IDVDRecordingWizardSheet**)((byte*)f + 176);
+        return (IDVDRecordingWizardSheet*)*(int*)((byte*)f + 176);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -567,7 +567,7 @@ unsafe partial class Module1
     {
         //IDI_INFORMATION, IMAGE_ICON, 16x16, LR_SHARED
         HICON__* icon = (HICON__*)LoadImageW(0, 32516, 1u, 16, 16, 32768u);
-        HWND__* iconWindow = *(HWND__**)((byte*)f + 184 + 32);
+        HWND__* iconWindow = (HWND__*)*(int*)((byte*)f + 184 + 32);
 
         //STM_SETICON
         SendMessageW(iconWindow, 368u, icon, 0);
@@ -705,7 +705,7 @@ unsafe partial class Module1
         dialogOnInitDialog((CDialog*)f);
         modifyStyle((CWnd*)f, 0u, 0x02000000u, 0u);
         modifyStyle((CWnd*)f, 0x10000000u, 0u, 0u);
-        wizardSheetCreatePages(f);
+        bwm(f);
         wizardSheetApplyLayout(f);
         return 1;
     }

@@ -119,7 +119,7 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool bwr(CDVDRecordingWizardSheet* f)
     {
-        bwq(f, *(int*)((nint)f + 196));
+        wizardSheetDeactivatePage(f, *(int*)((nint)f + 196));
         *(int*)((nint)f + 196) = *(int*)((nint)f + 196) + 1;
         bool p = bwp(f, *(int*)((nint)f + 196));
         return p;
@@ -231,19 +231,19 @@ internal unsafe partial class Module1
         cky((CTrackConversionProgressNotifier*)((nint)f + 212), pListener);
     }
 
-    internal static void bxl(CDVDRecordingWizardSheet* f, ATL.af* trackFilePath, CRect videoWindowRect)
+    internal static void bxl(CDVDRecordingWizardSheet* f, ATL.CString* trackFilePath, CRect videoWindowRect)
     {
-        das(trackFilePath);
+        destroyCString(trackFilePath);
     }
 
-    internal static void bxq(CDVDRecordingWizardSheet* f, ATL.af* trackFilePath)
+    internal static void bxq(CDVDRecordingWizardSheet* f, ATL.CString* trackFilePath)
     {
-        das(trackFilePath);
+        destroyCString(trackFilePath);
     }
 
     internal static CRuntimeClass* bxt()
     {
-        CRuntimeClass* f = djy();
+        CRuntimeClass* f = getDialogThisClass();
         return f;
     }
 
@@ -272,7 +272,7 @@ internal unsafe partial class Module1
     internal static int byd(CFullScreenDlg* f)
     {
         int p;
-        djp((CDialog*)f);
+        dialogOnInitDialog((CDialog*)f);
         nint hr = (nint)f + 172;
         uint t = aif;
         dkh((CGdiObject*)hr, (void*)CreateSolidBrush(t));
@@ -284,7 +284,7 @@ internal unsafe partial class Module1
     internal static void bye(CFullScreenDlg* f)
     {
         dki((CGdiObject*)((nint)f + 172));
-        djn((CWnd*)f);
+        cwndOnDestroy((CWnd*)f);
     }
 
     internal static void byf(CFullScreenDlg* f)
@@ -470,9 +470,9 @@ internal unsafe partial class Module1
         cad(p, (std.em*)f);
     }
 
-    internal static void bzq(CPPQConnector* f, ATL.af* trackFilePath, CRect videoWindowRect)
+    internal static void bzq(CPPQConnector* f, ATL.CString* trackFilePath, CRect videoWindowRect)
     {
-        das(trackFilePath);
+        destroyCString(trackFilePath);
     }
 
     internal static void bzy(std.hx* f)
@@ -554,7 +554,7 @@ internal unsafe partial class Module1
         void* t;
         if (p >= 4096u)
         {
-            t = bez(p);
+            t = AllocateAligned(p);
         }
         else
         {
@@ -583,7 +583,7 @@ internal unsafe partial class Module1
         void* t;
         if (p >= 4096u)
         {
-            t = bez(p);
+            t = AllocateAligned(p);
         }
         else
         {
@@ -612,7 +612,7 @@ internal unsafe partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool cba(std.el* f, std.ej* _Bound, ATL.af* _Keyval)
+    internal static bool cba(std.el* f, std.ej* _Bound, ATL.CString* _Keyval)
     {
         bool t;
         if (*(sbyte*)((nint)_Bound + 13) == 0)
@@ -654,7 +654,7 @@ internal unsafe partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool cbe(std.hx* f, std.hy* _Bound, ATL.af* _Keyval)
+    internal static bool cbe(std.hx* f, std.hy* _Bound, ATL.CString* _Keyval)
     {
         bool t;
         if (*(sbyte*)((nint)_Bound + 13) == 0)
@@ -682,7 +682,7 @@ internal unsafe partial class Module1
         return t;
     }
 
-    internal static void cbo(IPostProcessingQueue.CJob* f, ATL.af* statusText, ATL.af* tooltipText, int* iProgressPercent)
+    internal static void cbo(IPostProcessingQueue.CJob* f, ATL.CString* statusText, ATL.CString* tooltipText, int* iProgressPercent)
     {
         dlc((ATL.aq*)statusText);
         dlc((ATL.aq*)tooltipText);
@@ -1108,10 +1108,13 @@ internal unsafe partial class Module1
         }
         else
         {
-            *(int*)((nint)f + 256) = *(int*)((nint)f + 256) + 1;
             if (conversionResult == CONVERSION_RESULT.FAILED)
             {
                 *(int*)((nint)f + 268) = *(int*)((nint)f + 268) + 1;
+            }
+            else
+            {
+                *(int*)((nint)f + 256) = *(int*)((nint)f + 256) + 1;
             }
         }
 

@@ -1,0 +1,9 @@
+namespace Converter
+{
+	public class ConverterFileAdditionProgress : IConverterFileAdditionProgress
+	{
+		public ConverterFileAdditionProgress()
+		{
+		}
+	}
+}
