@@ -127,7 +127,7 @@ internal unsafe partial class Module1
 
 	internal static int cwndDefault(CWnd* f)
 	{
-		return 0;
+		return 1;
 	}
 
 	internal static void DDX_Control(CDataExchange* pDX, int id, CWnd* control)
