@@ -21,9 +21,13 @@ internal static unsafe class Program
 
 	private static string Format(object value)
 	{
-		if (value == null || value is string || value.GetType().IsPrimitive || value.GetType().IsEnum || value is IntPtr)
+		if (value == null || value is IntPtr)
 		{
-			return value is IntPtr ? "buffer" : value == null ? "null" : value.ToString();
+			return value == null ? "null" : "buffer";
+		}
+		if (value.GetType().IsEnum || value.GetType().Namespace.StartsWith("System"))
+		{
+			return value.ToString();
 		}
 		IEnumerable<string> members = value.GetType().GetFields().Select(f => f.Name + "=" + f.GetValue(value))
 			.Concat(value.GetType().GetProperties().Select(p => p.Name + "=" + p.GetValue(value)));

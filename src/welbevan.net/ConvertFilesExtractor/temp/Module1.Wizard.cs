@@ -127,7 +127,12 @@ internal unsafe partial class Module1
 
     internal static void wizardSheetDestroyPages(CDVDRecordingWizardSheet* f)
     {
-        bxj(f, (ITrackConversionProgressListener*)(*(int*)((nint)f + 192) + 312));
+        CDVDRecordingWizardPage2* page2 = (CDVDRecordingWizardPage2*)*(int*)((nint)f + 192);
+        if (page2 != null)
+        {
+            bxj(f, (ITrackConversionProgressListener*)((nint)page2 + 312));
+        }
+
         for (int idx = 0; idx < 2; idx = idx + 1)
         {
             brg((void*)*(int*)((nint)f + 188 + idx * 4));
