@@ -14,16 +14,21 @@ unsafe partial class Module1
         {
             *list = ((IntPtr)GCHandle.Alloc(new List<int>())).ToInt32();
         }
-        List<int> listeners = (List<int>)((GCHandle)new IntPtr(*list)).Target;
+        List<int> listeners = listenerList(list);
         lock (listeners)
         {
             listeners.Add((int)listener);
         }
     }
 
+    private static List<int> listenerList(int* list)
+    {
+        return *list == 0 ? new List<int>() : (List<int>)((GCHandle)new IntPtr(*list)).Target;
+    }
+
     internal static void removeListener(int* list, void* listener)
     {
-        List<int> listeners = *list == 0 ? new List<int>() : (List<int>)((GCHandle)new IntPtr(*list)).Target;
+        List<int> listeners = listenerList(list);
         lock (listeners)
         {
             listeners.Remove((int)listener);
@@ -32,7 +37,7 @@ unsafe partial class Module1
 
     internal static int[] listenersOf(int* list)
     {
-        List<int> listeners = *list == 0 ? new List<int>() : (List<int>)((GCHandle)new IntPtr(*list)).Target;
+        List<int> listeners = listenerList(list);
         lock (listeners)
         {
             return listeners.ToArray();
