@@ -121,7 +121,10 @@ public static unsafe class ConversionEngine
 	public static void RemoveFile(string path)
 	{
 		Track track = tracks.Find(t => new string(Module1.daq((ATL.aq*)t.Path)) == path);
-		tracks.Remove(track);
+		if (!tracks.Remove(track))
+		{
+			return;
+		}
 		foreach (int listener in listeners(24))
 		{
 			Module1.OnTrackRemoved((ConverterTrackCollectionNative*)listener, (ATL.CString*)track.Path);

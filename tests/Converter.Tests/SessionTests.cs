@@ -25,7 +25,7 @@ public unsafe class SessionTests
 		Thread.Sleep(700);
 
 		Assert.Equal(new[] { "Begin False", "Init 2 False 3 False" }, events.Take(2));
-		Assert.Equal("Counts 1 0 0 1", events.Last(e => e.StartsWith("Counts")));
+		Assert.Equal("Counts 2 0 0 1", events.Last(e => e.StartsWith("Counts")));
 		Assert.Equal("Conversion finished", events.Last());
 		Assert.True(durations.Count >= 3);
 		Assert.Equal(3, durations.Last()[1]);
@@ -44,7 +44,7 @@ public unsafe class SessionTests
 		Module1.cfl(reporter, false, CONVERSION_RESULT.FAILED);
 		Module1.cfl(reporter, false, CONVERSION_RESULT.SUCCESS_WITH_ERRORS);
 
-		Assert.Equal(new[] { 1, 1, 0, 1 }, new[] { 256, 260, 264, 268 }.Select(at => *(int*)((byte*)reporter + at)));
+		Assert.Equal(new[] { 2, 1, 0, 1 }, new[] { 256, 260, 264, 268 }.Select(at => *(int*)((byte*)reporter + at)));
 	}
 
 	[Fact]

@@ -1108,13 +1108,10 @@ internal unsafe partial class Module1
         }
         else
         {
+            *(int*)((nint)f + 256) = *(int*)((nint)f + 256) + 1;
             if (conversionResult == CONVERSION_RESULT.FAILED)
             {
                 *(int*)((nint)f + 268) = *(int*)((nint)f + 268) + 1;
-            }
-            else
-            {
-                *(int*)((nint)f + 256) = *(int*)((nint)f + 256) + 1;
             }
         }
 
