@@ -50,13 +50,19 @@ internal static unsafe class Program
 		Print("Options", config.GetType().GetProperties().Where(p => p.CanRead).Select(p => (object)(p.Name + "=" + Format(p.GetValue(config)))).ToArray());
 	}
 
-	private static void SetOption(ConverterServiceConfig config, string assignment)
+	private static bool SetOption(ConverterServiceConfig config, string assignment)
 	{
 		string[] parts = assignment.Split(new[] { '=' }, 2);
 		PropertyInfo property = config.GetType().GetProperty(parts[0]);
+		if (parts.Length < 2 || property == null)
+		{
+			Console.Error.WriteLine("Unknown option assignment: " + assignment);
+			return false;
+		}
 		Type type = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
 		object value = parts[1] == "null" ? null : type.IsEnum ? Enum.Parse(type, parts[1]) : System.Convert.ChangeType(parts[1], type);
 		property.SetValue(config, value);
+		return true;
 	}
 
 	private static int Main(string[] args)
@@ -74,7 +80,11 @@ internal static unsafe class Program
 		{
 			SubscribeAll(hub);
 		}
-		logic.Init(manager, TormeraHost.CreateFeatures(), TormeraHost.CreatePostProcessor());
+		if (!logic.Init(manager, TormeraHost.CreateFeatures(), TormeraHost.CreatePostProcessor()))
+		{
+			Console.Error.WriteLine("The converter could not be initialized");
+			return 1;
+		}
 
 		List<string> files = new List<string>();
 		List<string> sets = new List<string>();
@@ -82,6 +92,11 @@ internal static unsafe class Program
 		bool clear = false, vcd = false, dvd = false;
 		for (int i = 0; i < args.Length; i++)
 		{
+			if ((args[i] == "--set" || args[i] == "--remove") && i + 1 == args.Length)
+			{
+				Console.Error.WriteLine(args[i] + " needs a value");
+				return 2;
+			}
 			switch (args[i])
 			{
 				case "--set": sets.Add(args[++i]); break;
@@ -95,7 +110,10 @@ internal static unsafe class Program
 
 		ConverterServiceConfig config = logic.GetConfig();
 		PrintOptions(config);
-		sets.ForEach(assignment => SetOption(config, assignment));
+		if (!sets.All(assignment => SetOption(config, assignment)))
+		{
+			return 2;
+		}
 		PrintOptions(config);
 
 		if (files.Count > 0)

@@ -68,6 +68,18 @@ public unsafe class DvdTests
 	}
 
 	[Fact]
+	public void ProgressRatioHoldsForADiscImageOfOrdinarySize()
+	{
+		CDVDRecorder* recorder = (CDVDRecorder*)Module1.@new(352u);
+		int* media = (int*)Module1.@new(8u);
+		media[0] = 30000000;
+		*(int*)((byte*)recorder + 212) = (int)media;
+		*(int*)((byte*)recorder + 232) = 80000000;
+
+		Assert.Equal(37.5, Module1.getRecordingProgressRatio(recorder));
+	}
+
+	[Fact]
 	public void WizardKeepsItsPagesInBoundsAndMovesToTheLastPage()
 	{
 		CDVDRecordingWizardSheet* sheet = (CDVDRecordingWizardSheet*)Module1.@new(216u);

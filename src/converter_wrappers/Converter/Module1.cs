@@ -208,7 +208,7 @@ unsafe partial class Module1
         if (-1 != posOutOfMaxPos)
         {
             if (0 != /*dvdRecordCopySettings.isoSizeInBytes*/*(int*)((byte*)f + 232))
-                progressValue = posOutOfMaxPos * 100 / /*dvdRecordCopySettings.isoSizeInBytes*/*(int*)((byte*)f + 232);
+                progressValue = posOutOfMaxPos * 100.0 / /*dvdRecordCopySettings.isoSizeInBytes*/*(int*)((byte*)f + 232);
         }
 
         return progressValue;
