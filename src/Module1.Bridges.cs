@@ -70,7 +70,7 @@ internal unsafe partial class Module1
     internal static void OnTrackProcessingStateChanged(ConverterTrackCollectionNative* self, ATL.CString* strMediaPath, ProcessingStateType processingState)
     {
         Converter.ConverterTrackCollection collection = GetTrackCollection((TrackCollectionHandle*)((byte*)self + 4));
-        string path = new string(daq((ATL.aq*)strMediaPath));
+        string path = new string(simpleStringGetString((ATL.CSimpleString*)strMediaPath));
         collection.raise_TrackProcessingStateChanged(path, processingState);
     }
 
@@ -90,6 +90,6 @@ internal unsafe partial class Module1
 
     internal static void ddz(int attachedInterface)
     {
-        brg((void*)attachedInterface);
+        op_delete((void*)attachedInterface);
     }
 }

@@ -174,7 +174,7 @@ internal unsafe partial class Module1
     {
         if (*(int*)((byte*)self + 4) != 0)
         {
-            bey(*(int*)((byte*)self + 4));
+            deleteOwnedObject(*(int*)((byte*)self + 4));
         }
     }
 
@@ -183,7 +183,7 @@ internal unsafe partial class Module1
         uint size = _Bytes + 35u;
         if (size <= _Bytes)
         {
-            bff();
+            _Throw_bad_array_new_length();
         }
         uint raw = (uint)@new(size);
         if (raw == 0u)
@@ -204,7 +204,7 @@ internal unsafe partial class Module1
     internal static int AddCString(CStringArray* self, ATL.CString* newElement)
     {
         int index = *(int*)((byte*)self + 8);
-        dal(self, index, newElement);
+        cStringArraySetAtGrow(self, index, newElement);
         int result = index;
         return result;
     }
@@ -231,7 +231,7 @@ internal unsafe partial class Module1
 
     internal static void DestroyOnUiReadyFiles(ConverterBusinessLogicNative.OnUiReadyFiles* self)
     {
-        dam((CStringArray*)self);
+        destroyCStringArray((CStringArray*)self);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -364,7 +364,7 @@ internal unsafe partial class Module1
 
     internal static void DestroyVector(std.CStringVector* self)
     {
-        bjc(self);
+        tidyCStringVector(self);
     }
 
     [SecuritySafeCritical]
@@ -656,7 +656,7 @@ internal unsafe partial class Module1
     {
         if (_Count > 1073741823u)
         {
-            bff();
+            _Throw_bad_array_new_length();
         }
         uint bytes = _Count * 4u;
         void* block;
@@ -730,14 +730,14 @@ internal unsafe partial class Module1
     internal static void OnTrackAdded(ConverterTrackCollectionNative* self, ATL.CString* strMediaPath, [MarshalAs(UnmanagedType.U1)] bool hasVideo, [MarshalAs(UnmanagedType.U1)] bool isProtected, [MarshalAs(UnmanagedType.U1)] bool isAudioBook, [MarshalAs(UnmanagedType.U1)] bool isFittedForPerfectAudio)
     {
         TormeraItems.ConverterTrack track = null;
-        track = new TormeraItems.ConverterTrack(new string(daq((ATL.aq*)strMediaPath)), hasVideo, isProtected, isAudioBook, isFittedForPerfectAudio);
+        track = new TormeraItems.ConverterTrack(new string(simpleStringGetString((ATL.CSimpleString*)strMediaPath)), hasVideo, isProtected, isAudioBook, isFittedForPerfectAudio);
         GetTrackCollection((TrackCollectionHandle*)((byte*)self + 4)).raise_TrackAdded(track);
     }
 
     internal static void OnTrackRemoved(ConverterTrackCollectionNative* self, ATL.CString* strMediaPath)
     {
         Converter.ConverterTrackCollection collection = GetTrackCollection((TrackCollectionHandle*)((byte*)self + 4));
-        string path = new string(daq((ATL.aq*)strMediaPath));
+        string path = new string(simpleStringGetString((ATL.CSimpleString*)strMediaPath));
         collection.raise_TrackRemoved(path);
     }
 

@@ -33,11 +33,11 @@ unsafe partial class Module1
         for (int node = *(int*)head; node != head;)
         {
             int next = *(int*)node;
-            brg((void*)node);
+            op_delete((void*)node);
             node = next;
         }
 
-        brg((void*)head);
+        op_delete((void*)head);
         *(int*)f = 0;
         *(int*)((byte*)f + 4) = 0;
     }
@@ -54,7 +54,7 @@ unsafe partial class Module1
             eraseTree(f, _Al, (std.TreeNode*)*(int*)((byte*)_Rootnode + 8));
             std.TreeNode* node = _Rootnode;
             _Rootnode = (std.TreeNode*)*(int*)_Rootnode;
-            brg(node);
+            op_delete(node);
         }
     }
 }

@@ -153,7 +153,7 @@ unsafe partial class Module1
     internal static CConversionProblem.FileInfo* _Allocate(std.FileInfoAllocator* f, uint _Count)
     {
         if (_Count > 0x1FFFFFFF)
-            bff();
+            _Throw_bad_array_new_length();
 
         uint size = _Count * 8;
         bool multi_align = size >= 0x1000;
@@ -421,7 +421,7 @@ unsafe partial class Module1
     internal static std.HandleListNode* _Allocate(std.HandleListAllocator* f, uint _Count)
     {
         if (_Count > 357913941)
-            bff();
+            _Throw_bad_array_new_length();
 
         uint size = _Count * 12;
         bool multi_align = size >= 0x1000;
@@ -439,7 +439,7 @@ unsafe partial class Module1
     //CCriticalSection::~CCriticalSection
     internal static void deleteCriticalSection(void* p)
     {
-        brg(p);
+        op_delete(p);
     }
 
     internal static int initCriticalSection(CCriticalSection* f)
@@ -501,7 +501,7 @@ unsafe partial class Module1
     internal static std.TreeNode* _Allocate(std.TreeAllocator* f, uint _Count)
     {
         if (_Count > 214748364)
-            bff();
+            _Throw_bad_array_new_length();
 
         uint size = _Count * 20;
         bool multi_align = size >= 0x1000;

@@ -83,32 +83,32 @@ unsafe partial class Module1
     }
 
     internal static void trackStatusSetWrapper(ConverterTrackConversionProgressNative* f, ATL.CString* trackFilePath, [MarshalAs(UnmanagedType.U1)] bool isError, ATL.CString* status) {
-        GetConversionProgress((ConversionProgressHandle*)((byte*)f + 4)).raise_TrackStatusSet(new string(daq((ATL.aq*)trackFilePath)), isError, new string(daq((ATL.aq*)status)));
+        GetConversionProgress((ConversionProgressHandle*)((byte*)f + 4)).raise_TrackStatusSet(new string(simpleStringGetString((ATL.CSimpleString*)trackFilePath)), isError, new string(simpleStringGetString((ATL.CSimpleString*)status)));
     }
 
     internal static void trackStatusResetWrapper(ConverterTrackConversionProgressNative* f, ATL.CString* trackFilePath) {
-        GetConversionProgress((ConversionProgressHandle*)((byte*)f + 4)).raise_TrackStatusReset(new string(daq((ATL.aq*)trackFilePath)));
+        GetConversionProgress((ConversionProgressHandle*)((byte*)f + 4)).raise_TrackStatusReset(new string(simpleStringGetString((ATL.CSimpleString*)trackFilePath)));
     }
 
     internal static void trackSetVideoWindowRectWrapper(ConverterTrackConversionProgressNative* f, ATL.CString* trackFilePath, CRect* videoWindowRect) {
         int* rect = (int*)videoWindowRect;
-        GetConversionProgress((ConversionProgressHandle*)((byte*)f + 4)).raise_TrackSetVideoWindowRect(new string(daq((ATL.aq*)trackFilePath)), Rectangle.FromLTRB(rect[0], rect[1], rect[2], rect[3]));
+        GetConversionProgress((ConversionProgressHandle*)((byte*)f + 4)).raise_TrackSetVideoWindowRect(new string(simpleStringGetString((ATL.CSimpleString*)trackFilePath)), Rectangle.FromLTRB(rect[0], rect[1], rect[2], rect[3]));
     }
 
     internal static void trackProgressBeginWrapper(ConverterTrackConversionProgressNative* f, ATL.CString* trackFilePath, [MarshalAs(UnmanagedType.U1)] bool hasTrackDuration, int trackDuration, double captureSpeed, [MarshalAs(UnmanagedType.U1)] bool isProtected, [MarshalAs(UnmanagedType.U1)] bool isPerfectAudio, int retryCount) {
-        GetConversionProgress((ConversionProgressHandle*)((byte*)f + 4)).raise_TrackProgressBegin(new string(daq((ATL.aq*)trackFilePath)), hasTrackDuration, trackDuration, captureSpeed, isProtected, isPerfectAudio, retryCount);
+        GetConversionProgress((ConversionProgressHandle*)((byte*)f + 4)).raise_TrackProgressBegin(new string(simpleStringGetString((ATL.CSimpleString*)trackFilePath)), hasTrackDuration, trackDuration, captureSpeed, isProtected, isPerfectAudio, retryCount);
     }
 
     internal static void trackProgressUpdateWrapper(ConverterTrackConversionProgressNative* f, ATL.CString* trackFilePath, int convertedDuration) {
-        GetConversionProgress((ConversionProgressHandle*)((byte*)f + 4)).raise_TrackProgressUpdate(new string(daq((ATL.aq*)trackFilePath)), convertedDuration);
+        GetConversionProgress((ConversionProgressHandle*)((byte*)f + 4)).raise_TrackProgressUpdate(new string(simpleStringGetString((ATL.CSimpleString*)trackFilePath)), convertedDuration);
     }
 
     internal static void trackProgressEndWrapper(ConverterTrackConversionProgressNative* f, ATL.CString* trackFilePath, [MarshalAs(UnmanagedType.U1)] bool isCanceled) {
-        GetConversionProgress((ConversionProgressHandle*)((byte*)f + 4)).raise_TrackProgressEnd(new string(daq((ATL.aq*)trackFilePath)), isCanceled);
+        GetConversionProgress((ConversionProgressHandle*)((byte*)f + 4)).raise_TrackProgressEnd(new string(simpleStringGetString((ATL.CSimpleString*)trackFilePath)), isCanceled);
     }
 
     internal static void trackPreviewBeginWrapper(ConverterTrackConversionPreviewNative* f, ATL.CString* trackFilePath, [MarshalAs(UnmanagedType.U1)] bool isCapturingVideo, [MarshalAs(UnmanagedType.U1)] bool isProtected) {
-        GetConversionPreview((ConversionPreviewHandle*)((byte*)f + 8)).raise_TrackPreviewBegin(new string(daq((ATL.aq*)trackFilePath)), isCapturingVideo, isProtected);
+        GetConversionPreview((ConversionPreviewHandle*)((byte*)f + 8)).raise_TrackPreviewBegin(new string(simpleStringGetString((ATL.CSimpleString*)trackFilePath)), isCapturingVideo, isProtected);
     }
 
     internal static void trackFramePreviewPropertiesWrapper(ConverterTrackConversionPreviewNative* f, int width, int height, int bytesPerPixel) {

@@ -45,7 +45,7 @@ internal unsafe partial class Module1
         {
             if (!page1Constructed)
             {
-                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&brg), (void*)page1Memory);
+                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&op_delete), (void*)page1Memory);
             }
         }
 
@@ -82,7 +82,7 @@ internal unsafe partial class Module1
         {
             if (!page2Constructed)
             {
-                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&brg), (void*)page2Memory);
+                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&op_delete), (void*)page2Memory);
             }
         }
 
@@ -275,7 +275,7 @@ internal unsafe partial class Module1
         dialogOnInitDialog((CDialog*)f);
         nint hr = (nint)f + 172;
         uint t = aif;
-        dkh((CGdiObject*)hr, (void*)CreateSolidBrush(t));
+        gdiObjectAttach((CGdiObject*)hr, (void*)CreateSolidBrush(t));
         byi(f);
         p = 1;
         return p;
@@ -283,7 +283,7 @@ internal unsafe partial class Module1
 
     internal static void bye(CFullScreenDlg* f)
     {
-        dki((CGdiObject*)((nint)f + 172));
+        gdiObjectDeleteObject((CGdiObject*)((nint)f + 172));
         cwndOnDestroy((CWnd*)f);
     }
 
@@ -547,7 +547,7 @@ internal unsafe partial class Module1
     {
         if (_Count > 178956970u)
         {
-            bff();
+            _Throw_bad_array_new_length();
         }
 
         uint p = _Count * 24u;
@@ -576,7 +576,7 @@ internal unsafe partial class Module1
     {
         if (_Count > 178956970u)
         {
-            bff();
+            _Throw_bad_array_new_length();
         }
 
         uint p = _Count * 24u;
@@ -620,7 +620,7 @@ internal unsafe partial class Module1
             std.ej* ar;
             ar = (std.ej*)((nint)_Bound + 16);
             int by;
-            if (dav(_Keyval, daq((ATL.aq*)ar)) < 0)
+            if (cStringCompare(_Keyval, simpleStringGetString((ATL.CSimpleString*)ar)) < 0)
             {
                 by = 1;
             }
@@ -662,7 +662,7 @@ internal unsafe partial class Module1
             std.hy* ar;
             ar = (std.hy*)((nint)_Bound + 16);
             int by;
-            if (dav(_Keyval, daq((ATL.aq*)ar)) < 0)
+            if (cStringCompare(_Keyval, simpleStringGetString((ATL.CSimpleString*)ar)) < 0)
             {
                 by = 1;
             }
@@ -684,8 +684,8 @@ internal unsafe partial class Module1
 
     internal static void cbo(IPostProcessingQueue.CJob* f, ATL.CString* statusText, ATL.CString* tooltipText, int* iProgressPercent)
     {
-        dlc((ATL.aq*)statusText);
-        dlc((ATL.aq*)tooltipText);
+        simpleStringEmpty((ATL.CSimpleString*)statusText);
+        simpleStringEmpty((ATL.CSimpleString*)tooltipText);
         *iProgressPercent = -1;
     }
 
@@ -888,12 +888,12 @@ internal unsafe partial class Module1
 
         if (t != 0)
         {
-            dks(archive, (uint)(*(int*)((nint)f + 8)));
+            archiveWriteCount(archive, (uint)(*(int*)((nint)f + 8)));
         }
         else
         {
-            uint p = dkr(archive);
-            cdb(f, (int)p, -1);
+            uint p = archiveReadCount(archive);
+            pictureTagArraySetSize(f, (int)p, -1);
         }
 
         cdc(archive, (RSTagLib.CPictureTag*)*(int*)((nint)f + 4), *(int*)((nint)f + 8));
@@ -945,7 +945,7 @@ internal unsafe partial class Module1
                 }
 
                 uint by = @or;
-                dkp(ar, (void*)@do, by * 24u);
+                archiveWrite(ar, (void*)@do, by * 24u);
                 p = p - by;
                 @do = (RSTagLib.CPictureTag*)((nint)@do + (int)(by * 24u));
             }
@@ -968,7 +968,7 @@ internal unsafe partial class Module1
 
                 uint t = @add;
                 uint hr = t * 24u;
-                @in = dko(ar, (void*)@as, hr);
+                @in = archiveRead(ar, (void*)@as, hr);
                 if (@in != hr)
                 {
                     AfxThrowArchiveException(3, 0);

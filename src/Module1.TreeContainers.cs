@@ -6,7 +6,7 @@ internal unsafe partial class Module1
     {
         std.ej* head = (std.ej*)*(int*)f;
         cbc(f, _Al, (std.ej*)*(int*)((nint)head + 4));
-        brg(head);
+        op_delete(head);
         *(int*)f = 0;
     }
 
@@ -14,7 +14,7 @@ internal unsafe partial class Module1
     {
         std.hy* head = (std.hy*)*(int*)f;
         caf(f, _Al, (std.hy*)*(int*)((nint)head + 4));
-        brg(head);
+        op_delete(head);
         *(int*)f = 0;
     }
 
@@ -36,12 +36,12 @@ internal unsafe partial class Module1
     internal static void cbg(std.ib* _Al, std.hy* node)
     {
         destroyCString((ATL.CString*)((nint)node + 16));
-        brg(node);
+        op_delete(node);
     }
 
     internal static void cbi(std.em* _Al, std.ej* node)
     {
         destroyCString((ATL.CString*)((nint)node + 16));
-        brg(node);
+        op_delete(node);
     }
 }

@@ -135,7 +135,7 @@ internal unsafe partial class Module1
 
         for (int idx = 0; idx < 2; idx = idx + 1)
         {
-            brg((void*)*(int*)((nint)f + 188 + idx * 4));
+            op_delete((void*)*(int*)((nint)f + 188 + idx * 4));
             *(int*)((nint)f + 188 + idx * 4) = 0;
         }
     }

@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 internal static class ATL
 {
 	internal struct CString { }
-	internal struct aq { }
+	internal struct CSimpleString { }
 }
 
 internal struct CStringArray { }
@@ -26,16 +26,16 @@ internal unsafe partial class Module1
 
 	internal static void constructCString(ATL.CString* s, ATL.CString* source)
 	{
-		constructCString(s, new string(daq((ATL.aq*)source)));
+		constructCString(s, new string(simpleStringGetString((ATL.CSimpleString*)source)));
 	}
 
 	internal static void destroyCString(ATL.CString* s)
 	{
-		brg((void*)*(int*)s);
+		op_delete((void*)*(int*)s);
 		*(int*)s = 0;
 	}
 
-	internal static char* daq(ATL.aq* s)
+	internal static char* simpleStringGetString(ATL.CSimpleString* s)
 	{
 		if (*(int*)s != 0)
 		{
@@ -48,12 +48,12 @@ internal unsafe partial class Module1
 		return emptyCString;
 	}
 
-	internal static int dav(ATL.CString* s, char* other)
+	internal static int cStringCompare(ATL.CString* s, char* other)
 	{
-		return Math.Sign(string.CompareOrdinal(new string(daq((ATL.aq*)s)), new string(other)));
+		return Math.Sign(string.CompareOrdinal(new string(simpleStringGetString((ATL.CSimpleString*)s)), new string(other)));
 	}
 
-	internal static void dlc(ATL.aq* s)
+	internal static void simpleStringEmpty(ATL.CSimpleString* s)
 	{
 		destroyCString((ATL.CString*)s);
 	}
@@ -67,19 +67,19 @@ internal unsafe partial class Module1
 			{
 				data[i] = ((byte*)*(int*)(array + 4))[i];
 			}
-			brg((void*)*(int*)(array + 4));
+			op_delete((void*)*(int*)(array + 4));
 			*(int*)(array + 4) = (int)data;
 			*(int*)(array + 12) = newSize;
 		}
 		*(int*)(array + 8) = newSize;
 	}
 
-	internal static void cdb(CPictureTagArgs* f, int newSize, int growBy)
+	internal static void pictureTagArraySetSize(CPictureTagArgs* f, int newSize, int growBy)
 	{
 		arraySetSize((byte*)f, newSize, 24);
 	}
 
-	internal static void dal(CStringArray* f, int index, ATL.CString* newElement)
+	internal static void cStringArraySetAtGrow(CStringArray* f, int index, ATL.CString* newElement)
 	{
 		if (index >= *(int*)((byte*)f + 8))
 		{
@@ -90,13 +90,13 @@ internal unsafe partial class Module1
 		constructCString(slot, newElement);
 	}
 
-	internal static void dam(CStringArray* f)
+	internal static void destroyCStringArray(CStringArray* f)
 	{
 		for (int i = 0; i < *(int*)((byte*)f + 8); i++)
 		{
 			destroyCString((ATL.CString*)(*(int*)((byte*)f + 4) + i * 4));
 		}
-		brg((void*)*(int*)((byte*)f + 4));
+		op_delete((void*)*(int*)((byte*)f + 4));
 		*(int*)((byte*)f + 4) = 0;
 		*(int*)((byte*)f + 8) = 0;
 		*(int*)((byte*)f + 12) = 0;
@@ -108,7 +108,7 @@ internal unsafe partial class Module1
 		{
 			AdjustAlignedAllocation(&block, &bytes);
 		}
-		brg(block);
+		op_delete(block);
 	}
 
 	internal static int vectorGrowth(int* f, int elementSize)
@@ -163,7 +163,7 @@ internal unsafe partial class Module1
 		return slot;
 	}
 
-	internal static void bjc(std.CStringVector* f)
+	internal static void tidyCStringVector(std.CStringVector* f)
 	{
 		DestroyRange(f, (ATL.CString*)*(int*)f, (ATL.CString*)*(int*)((byte*)f + 4));
 		vectorFree((int*)f);

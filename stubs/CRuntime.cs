@@ -101,7 +101,7 @@ internal unsafe partial class Module1
 		return (void*)block;
 	}
 
-	internal static void brg(void* p)
+	internal static void op_delete(void* p)
 	{
 		if (p == null)
 		{
@@ -120,15 +120,15 @@ internal unsafe partial class Module1
 
 	internal static void delete(void* p, uint size)
 	{
-		brg(p);
+		op_delete(p);
 	}
 
-	internal static void bey(int p)
+	internal static void deleteOwnedObject(int p)
 	{
-		brg((void*)p);
+		op_delete((void*)p);
 	}
 
-	internal static void bff()
+	internal static void _Throw_bad_array_new_length()
 	{
 		throw new OutOfMemoryException("bad array new length");
 	}

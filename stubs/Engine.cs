@@ -120,7 +120,7 @@ public static unsafe class ConversionEngine
 
 	public static void RemoveFile(string path)
 	{
-		Track track = tracks.Find(t => new string(Module1.daq((ATL.aq*)t.Path)) == path);
+		Track track = tracks.Find(t => new string(Module1.simpleStringGetString((ATL.CSimpleString*)t.Path)) == path);
 		if (!tracks.Remove(track))
 		{
 			return;
@@ -184,7 +184,7 @@ public static unsafe class ConversionEngine
 			ATL.CString* path = (ATL.CString*)track.Path;
 			int preview = *(int*)((byte*)reporter + 148);
 			int[] progress = Module1.listenersOf((int*)Module1.cConverterTrackConversionProgressGlobalsGetGlobals());
-			statusText(reporter, "Converting " + Path.GetFileName(new string(Module1.daq((ATL.aq*)path))) + " (" + (i + 1) + " of " + tracks.Count + ")");
+			statusText(reporter, "Converting " + Path.GetFileName(new string(Module1.simpleStringGetString((ATL.CSimpleString*)path))) + " (" + (i + 1) + " of " + tracks.Count + ")");
 			setProcessingState(track, ProcessingStateType.Processing);
 			Module1.cfi(reporter);
 			Module1.constructCString(status, track.IsReadable ? "Converting" : "The file can't be read");
@@ -262,10 +262,10 @@ public static unsafe class ConversionEngine
 		statusText(reporter, "Conversion finished");
 		Module1.cep(reporter, Module1.property_CppCConvertFilesConfigImpl_ShutdownPcWhenFinished(Module1.property_CppCConvertFilesConfig_Instance()), false);
 		organizer.EndTormeraSession(sessionId);
-		Module1.brg(status);
-		Module1.brg(rect);
-		Module1.brg(captureStatus);
-		Module1.brg(frame);
+		Module1.op_delete(status);
+		Module1.op_delete(rect);
+		Module1.op_delete(captureStatus);
+		Module1.op_delete(frame);
 	}
 
 	public static void BurnVcd()
@@ -324,10 +324,10 @@ public static unsafe class ConversionEngine
 		Module1.dvdRecordingWizardClosed(recorder);
 		Module1.removeDvdRecorderListener(recorder, (IDVDRecorderListener*)Native);
 		Module1.bye(fullScreen);
-		Module1.brg(fullScreen);
-		Module1.brg(sheet);
-		Module1.brg(media);
-		Module1.brg(recorder);
+		Module1.op_delete(fullScreen);
+		Module1.op_delete(sheet);
+		Module1.op_delete(media);
+		Module1.op_delete(recorder);
 	}
 }
 

@@ -67,7 +67,7 @@ internal unsafe partial class Module1
 		return (Stream)((GCHandle)new IntPtr(*(int*)ar)).Target;
 	}
 
-	internal static void dkp(CArchive* ar, void* data, uint count)
+	internal static void archiveWrite(CArchive* ar, void* data, uint count)
 	{
 		for (uint i = 0u; i < count; i++)
 		{
@@ -75,7 +75,7 @@ internal unsafe partial class Module1
 		}
 	}
 
-	internal static uint dko(CArchive* ar, void* data, uint count)
+	internal static uint archiveRead(CArchive* ar, void* data, uint count)
 	{
 		uint read = 0u;
 		int value;
@@ -86,15 +86,15 @@ internal unsafe partial class Module1
 		return read;
 	}
 
-	internal static void dks(CArchive* ar, uint value)
+	internal static void archiveWriteCount(CArchive* ar, uint value)
 	{
-		dkp(ar, &value, 4u);
+		archiveWrite(ar, &value, 4u);
 	}
 
-	internal static uint dkr(CArchive* ar)
+	internal static uint archiveReadCount(CArchive* ar)
 	{
 		uint value;
-		if (dko(ar, &value, 4u) != 4u)
+		if (archiveRead(ar, &value, 4u) != 4u)
 		{
 			AfxThrowArchiveException(3, 0);
 		}
@@ -159,13 +159,13 @@ internal unsafe partial class Module1
 		return 0;
 	}
 
-	internal static int dkh(CGdiObject* f, void* handle)
+	internal static int gdiObjectAttach(CGdiObject* f, void* handle)
 	{
 		*(int*)((byte*)f + 4) = (int)handle;
 		return 1;
 	}
 
-	internal static int dki(CGdiObject* f)
+	internal static int gdiObjectDeleteObject(CGdiObject* f)
 	{
 		*(int*)((byte*)f + 4) = 0;
 		return 1;

@@ -17,7 +17,7 @@ public unsafe class NativeTests
 
 	private static string Read(int s)
 	{
-		return new string(Module1.daq((ATL.aq*)s));
+		return new string(Module1.simpleStringGetString((ATL.CSimpleString*)s));
 	}
 
 	private static CArchive* Archive(Stream stream, int mode)
