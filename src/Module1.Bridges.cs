@@ -74,21 +74,21 @@ internal unsafe partial class Module1
         collection.raise_TrackProcessingStateChanged(path, processingState);
     }
 
-    internal static void den(int engine, ITormeraManager* pTormeraManager, IConverterFeatures* pITormeraFeatures, IPostProcessor* pPostProcessor)
+    internal static void initializeEngine(int engine, ITormeraManager* pTormeraManager, IConverterFeatures* pITormeraFeatures, IPostProcessor* pPostProcessor)
     {
         *(int*)engine = (int)pTormeraManager;
         *(int*)(engine + 4) = (int)pITormeraFeatures;
         *(int*)(engine + 8) = (int)pPostProcessor;
-        cef(cea(), pTormeraManager, pITormeraFeatures);
+        cConversionProgressReporterInit(getConversionProgressReporter(), pTormeraManager, pITormeraFeatures);
         ConfigureConverter((CConverterTormeraComponentNative*)engine, (RSConfig*)*(int*)pTormeraManager);
     }
 
-    internal static void ddy(int engine, double captureSpeed)
+    internal static void setEngineCaptureSpeed(int engine, double captureSpeed)
     {
         *(double*)(engine + 16) = captureSpeed;
     }
 
-    internal static void ddz(int attachedInterface)
+    internal static void deleteAttachedInterface(int attachedInterface)
     {
         op_delete((void*)attachedInterface);
     }

@@ -215,12 +215,12 @@ internal unsafe partial class Module1
 
     internal static void ConfigureConverter(CConverterTormeraComponentNative* self, RSConfig* pConfig)
     {
-        ddn(pConfig);
-        ddm(pConfig, false);
-        ddl(pConfig);
-        ddk(pConfig);
-        ddj(pConfig);
-        ddi(pConfig);
+        bindConvertFilesConfig(pConfig);
+        bindPcastOptions(pConfig, false);
+        bindAudioOptions(pConfig);
+        bindFileOutputOptions(pConfig);
+        bindBackgroundThreads(pConfig);
+        bindPostProcessingConfig(pConfig);
         ddh(pConfig);
     }
 
@@ -239,8 +239,8 @@ internal unsafe partial class Module1
     {
         *(int*)((byte*)self + 16) = (int)pTormeraManager;
         *(int*)((byte*)self + 20) = (int)pITormeraFeatures;
-        den(*(int*)((byte*)self + 24), pTormeraManager, pITormeraFeatures, pPostProcessor);
-        CConversionProgressReporter* reporter = cea();
+        initializeEngine(*(int*)((byte*)self + 24), pTormeraManager, pITormeraFeatures, pPostProcessor);
+        CConversionProgressReporter* reporter = getConversionProgressReporter();
         ConverterBusinessLogicNative* listener;
         if (self != null)
         {
@@ -250,7 +250,7 @@ internal unsafe partial class Module1
         {
             listener = null;
         }
-        cej(reporter, (ITotalConversionProgressListener*)listener);
+        cConversionProgressReporterAddTotalProgressListener(reporter, (ITotalConversionProgressListener*)listener);
         GetTrackCollection((TrackCollectionHandle*)((byte*)self + 60)).Subscribe();
         GetConversionProgress((ConversionProgressHandle*)((byte*)self + 64)).Subscribe();
         GetConversionPreview((ConversionPreviewHandle*)((byte*)self + 68)).Subscribe();
@@ -278,7 +278,7 @@ internal unsafe partial class Module1
     {
         if (*(int*)((byte*)self + 32) != 0)
         {
-            ddz(*(int*)((byte*)self + 32));
+            deleteAttachedInterface(*(int*)((byte*)self + 32));
         }
     }
 
@@ -311,7 +311,7 @@ internal unsafe partial class Module1
 
     internal static void OnSessionProgressUpdateCaptureSpeed(ConverterBusinessLogicNative* self, double captureSpeed)
     {
-        ddy(*(int*)((byte*)self - 8 + 24), captureSpeed);
+        setEngineCaptureSpeed(*(int*)((byte*)self - 8 + 24), captureSpeed);
         GetBusinessLogic((BusinessLogicHandle*)((byte*)self - 8 + 52)).raise_SessionProgressUpdateCaptureSpeed(captureSpeed);
     }
 
@@ -703,12 +703,12 @@ internal unsafe partial class Module1
 
     internal static void AttachConfigListener(ConverterServiceConfigNative* self)
     {
-        dfk((IRSConfigListener*)self);
+        rsConfigAddListener((IRSConfigListener*)self);
     }
 
     internal static void DetachConfigListener(ConverterServiceConfigNative* self)
     {
-        dfj((IRSConfigListener*)self);
+        rsConfigRemoveListener((IRSConfigListener*)self);
     }
 
     internal static void OnTrackPathChanged(ConverterTrackCollectionNative* self, ATL.CString* strOldMediaPath, ATL.CString* strNewMediaPath)
@@ -799,11 +799,11 @@ internal unsafe partial class Module1
 
     internal static void OnPreviewStarted(ConverterTrackConversionPreviewNative* self)
     {
-        cen(cea(), (ITrackRecordingPreview*)self);
+        cConversionProgressReporterSetTrackRecordingPreview(getConversionProgressReporter(), (ITrackRecordingPreview*)self);
     }
 
     internal static void OnPreviewStopped(ConverterTrackConversionPreviewNative* self)
     {
-        cen(cea(), null);
+        cConversionProgressReporterSetTrackRecordingPreview(getConversionProgressReporter(), null);
     }
 }

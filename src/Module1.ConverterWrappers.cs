@@ -194,7 +194,7 @@ unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool isRecorderBusy(CDVDRecorder* f)
     {
-        return diu((CTThreadObject*)((byte*)f + 4));
+        return isThreadActive((CTThreadObject*)((byte*)f + 4));
     }
 
     //CDVDRecorder
@@ -218,7 +218,7 @@ unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool isRecordingInProgress(CDVDRecorder* f)
     {
-        return diu((CTThreadObject*)((byte*)f - 64 + 4));
+        return isThreadActive((CTThreadObject*)((byte*)f - 64 + 4));
     }
 
     //CDVDRecorder
@@ -297,13 +297,13 @@ unsafe partial class Module1
     //CDVDRecorder
     internal static void addTrackConversionProgressListener(CDVDRecorder* f, ITrackConversionProgressListener* pListener)
     {
-        ckx(/* m_trackConversionProgressNotifier */(CTrackConversionProgressNotifier*)((byte*)f + 304), pListener);
+        cTrackConversionProgressNotifierAddListener(/* m_trackConversionProgressNotifier */(CTrackConversionProgressNotifier*)((byte*)f + 304), pListener);
     }
 
     //CDVDRecorder
     internal static void removeTrackConversionProgressListener(CDVDRecorder* f, ITrackConversionProgressListener* pListener)
     {
-        cky(/* m_trackConversionProgressNotifier */(CTrackConversionProgressNotifier*)((byte*)f + 304), pListener);
+        cTrackConversionProgressNotifierRemoveListener(/* m_trackConversionProgressNotifier */(CTrackConversionProgressNotifier*)((byte*)f + 304), pListener);
     }
 
     //CDVDRecorder

@@ -14,7 +14,7 @@ unsafe partial class Module1
     internal static int startConvertSession(CDVDRecorder* f, ConvertSession sessionType)
     {
         int sessionId = TormeraComponents.MM.MMHolder.MusicOrganizer.StartTormeraSession();
-        ces(cea(), sessionId, sessionType);
+        cConversionProgressReporterBeginSession(getConversionProgressReporter(), sessionId, sessionType);
         return sessionId;
     }
 

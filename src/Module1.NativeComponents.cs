@@ -223,12 +223,12 @@ internal unsafe partial class Module1
 
     internal static void bxi(CDVDRecordingWizardSheet* f, ITrackConversionProgressListener* pListener)
     {
-        ckx((CTrackConversionProgressNotifier*)((nint)f + 212), pListener);
+        cTrackConversionProgressNotifierAddListener((CTrackConversionProgressNotifier*)((nint)f + 212), pListener);
     }
 
     internal static void bxj(CDVDRecordingWizardSheet* f, ITrackConversionProgressListener* pListener)
     {
-        cky((CTrackConversionProgressNotifier*)((nint)f + 212), pListener);
+        cTrackConversionProgressNotifierRemoveListener((CTrackConversionProgressNotifier*)((nint)f + 212), pListener);
     }
 
     internal static void bxl(CDVDRecordingWizardSheet* f, ATL.CString* trackFilePath, CRect videoWindowRect)
@@ -326,11 +326,11 @@ internal unsafe partial class Module1
         }
 
         p = 0;
-        while (diu((CTThreadObject*)f))
+        while (isThreadActive((CTThreadObject*)f))
         {
             if (p > 5000)
             {
-                dit((CTThreadObject*)f);
+                cTThreadObjectStop((CTThreadObject*)f);
             }
 
             Sleep(10u);
@@ -357,7 +357,7 @@ internal unsafe partial class Module1
             return ar;
         }
 
-        CConversionProgressReporter* trackReporter = cea();
+        CConversionProgressReporter* trackReporter = getConversionProgressReporter();
         CPPQConnector* t;
         if (f != null)
         {
@@ -368,8 +368,8 @@ internal unsafe partial class Module1
             t = (CPPQConnector*)0;
         }
 
-        cel(trackReporter, (ITrackConversionProgressListener*)t);
-        CConversionProgressReporter* sessionReporter = cea();
+        cConversionProgressReporterAddTrackProgressListener(trackReporter, (ITrackConversionProgressListener*)t);
+        CConversionProgressReporter* sessionReporter = getConversionProgressReporter();
         CPPQConnector* sessionListener;
         if (f != null)
         {
@@ -380,14 +380,14 @@ internal unsafe partial class Module1
             sessionListener = (CPPQConnector*)0;
         }
 
-        ceh(sessionReporter, (IConversionSessionListener*)sessionListener);
+        cConversionProgressReporterAddSessionListener(sessionReporter, (IConversionSessionListener*)sessionListener);
         ar = true;
         return ar;
     }
 
     internal static void bzb(CPPQConnector* f)
     {
-        CConversionProgressReporter* trackReporter = cea();
+        CConversionProgressReporter* trackReporter = getConversionProgressReporter();
         CPPQConnector* t;
         if (f != null)
         {
@@ -398,8 +398,8 @@ internal unsafe partial class Module1
             t = (CPPQConnector*)0;
         }
 
-        cem(trackReporter, (ITrackConversionProgressListener*)t);
-        CConversionProgressReporter* sessionReporter = cea();
+        cConversionProgressReporterRemoveTrackProgressListener(trackReporter, (ITrackConversionProgressListener*)t);
+        CConversionProgressReporter* sessionReporter = getConversionProgressReporter();
         CPPQConnector* by;
         if (f != null)
         {
@@ -410,7 +410,7 @@ internal unsafe partial class Module1
             by = (CPPQConnector*)0;
         }
 
-        cei(sessionReporter, (IConversionSessionListener*)by);
+        cConversionProgressReporterRemoveSessionListener(sessionReporter, (IConversionSessionListener*)by);
         bzd(f);
     }
 
@@ -418,14 +418,14 @@ internal unsafe partial class Module1
     internal static bool bzc(CPPQConnector* f)
     {
         bool p;
-        if (diw((CTThreadObject*)f) == -1)
+        if (cTThreadObjectCreate((CTThreadObject*)f) == -1)
         {
             p = false;
         }
         else
         {
-            dkn((CTThreadObject*)f, unchecked((int)0xFFFFFFFE));
-            div((CTThreadObject*)f);
+            cTThreadObjectSetPriority((CTThreadObject*)f, unchecked((int)0xFFFFFFFE));
+            cTThreadObjectResume((CTThreadObject*)f);
             p = true;
         }
 
@@ -434,14 +434,14 @@ internal unsafe partial class Module1
 
     internal static void bzd(CPPQConnector* f)
     {
-        if (diu((CTThreadObject*)f))
+        if (isThreadActive((CTThreadObject*)f))
         {
-            dit((CTThreadObject*)f);
-            while (div((CTThreadObject*)f) > 1u)
+            cTThreadObjectStop((CTThreadObject*)f);
+            while (cTThreadObjectResume((CTThreadObject*)f) > 1u)
             {
             }
 
-            while (diu((CTThreadObject*)f))
+            while (isThreadActive((CTThreadObject*)f))
             {
                 Sleep(10u);
             }
@@ -1001,13 +1001,13 @@ internal unsafe partial class Module1
         cgv(p, (std.jp*)f);
     }
 
-    internal static void cef(CConversionProgressReporter* f, ITormeraManager* pTormeraManager, IConverterFeatures* pITormeraFeatures)
+    internal static void cConversionProgressReporterInit(CConversionProgressReporter* f, ITormeraManager* pTormeraManager, IConverterFeatures* pITormeraFeatures)
     {
         *(int*)((nint)f + 12) = (int)pTormeraManager;
         *(int*)((nint)f + 16) = (int)pITormeraFeatures;
     }
 
-    internal static void ceg(CConversionProgressReporter* f)
+    internal static void cConversionProgressReporterReset(CConversionProgressReporter* f)
     {
         *(int*)((nint)f + 256) = 0;
         *(int*)((nint)f + 260) = 0;
@@ -1025,59 +1025,59 @@ internal unsafe partial class Module1
         *(int*)((nint)f + 276) = 0;
     }
 
-    internal static void ceh(CConversionProgressReporter* f, IConversionSessionListener* pListener)
+    internal static void cConversionProgressReporterAddSessionListener(CConversionProgressReporter* f, IConversionSessionListener* pListener)
     {
-        cis((CConversionSessionNotifier*)((nint)f + 20), pListener);
+        cConversionSessionNotifierAddListener((CConversionSessionNotifier*)((nint)f + 20), pListener);
     }
 
-    internal static void cei(CConversionProgressReporter* f, IConversionSessionListener* pListener)
+    internal static void cConversionProgressReporterRemoveSessionListener(CConversionProgressReporter* f, IConversionSessionListener* pListener)
     {
-        cit((CConversionSessionNotifier*)((nint)f + 20), pListener);
+        cConversionSessionNotifierRemoveListener((CConversionSessionNotifier*)((nint)f + 20), pListener);
     }
 
-    internal static void cej(CConversionProgressReporter* f, ITotalConversionProgressListener* pListener)
+    internal static void cConversionProgressReporterAddTotalProgressListener(CConversionProgressReporter* f, ITotalConversionProgressListener* pListener)
     {
-        cjr((CTotalConversionProgressNotifier*)((nint)f + 60), pListener);
+        cTotalConversionProgressNotifierAddListener((CTotalConversionProgressNotifier*)((nint)f + 60), pListener);
     }
 
-    internal static void cek(CConversionProgressReporter* f, ITotalConversionProgressListener* pListener)
+    internal static void cConversionProgressReporterRemoveTotalProgressListener(CConversionProgressReporter* f, ITotalConversionProgressListener* pListener)
     {
-        cjs((CTotalConversionProgressNotifier*)((nint)f + 60), pListener);
+        cTotalConversionProgressNotifierRemoveListener((CTotalConversionProgressNotifier*)((nint)f + 60), pListener);
     }
 
-    internal static void cel(CConversionProgressReporter* f, ITrackConversionProgressListener* pListener)
+    internal static void cConversionProgressReporterAddTrackProgressListener(CConversionProgressReporter* f, ITrackConversionProgressListener* pListener)
     {
-        ckx((CTrackConversionProgressNotifier*)((nint)f + 104), pListener);
+        cTrackConversionProgressNotifierAddListener((CTrackConversionProgressNotifier*)((nint)f + 104), pListener);
     }
 
-    internal static void cem(CConversionProgressReporter* f, ITrackConversionProgressListener* pListener)
+    internal static void cConversionProgressReporterRemoveTrackProgressListener(CConversionProgressReporter* f, ITrackConversionProgressListener* pListener)
     {
-        cky((CTrackConversionProgressNotifier*)((nint)f + 104), pListener);
+        cTrackConversionProgressNotifierRemoveListener((CTrackConversionProgressNotifier*)((nint)f + 104), pListener);
     }
 
-    internal static void cen(CConversionProgressReporter* f, ITrackRecordingPreview* trackRecordingPreview)
+    internal static void cConversionProgressReporterSetTrackRecordingPreview(CConversionProgressReporter* f, ITrackRecordingPreview* trackRecordingPreview)
     {
         *(int*)((nint)f + 148) = (int)trackRecordingPreview;
     }
 
-    internal static void cep(CConversionProgressReporter* f, [MarshalAs(UnmanagedType.U1)] bool shutdown, [MarshalAs(UnmanagedType.U1)] bool useVcdInstead)
+    internal static void cConversionProgressReporterEndSession(CConversionProgressReporter* f, [MarshalAs(UnmanagedType.U1)] bool shutdown, [MarshalAs(UnmanagedType.U1)] bool useVcdInstead)
     {
-        dly((CMultimediaTimer*)((nint)f + 228));
-        cft(f);
-        ciw((CConversionSessionNotifier*)((nint)f + 20), shutdown, useVcdInstead);
-        cju((CTotalConversionProgressNotifier*)((nint)f + 60), shutdown, useVcdInstead);
+        cMultimediaTimerStop((CMultimediaTimer*)((nint)f + 228));
+        cConversionProgressReporterFlushProgress(f);
+        cConversionSessionNotifierOnSessionEnd((CConversionSessionNotifier*)((nint)f + 20), shutdown, useVcdInstead);
+        cTotalConversionProgressNotifierOnSessionEnd((CTotalConversionProgressNotifier*)((nint)f + 60), shutdown, useVcdInstead);
         *(int*)((nint)f + 364) = 0;
     }
 
-    internal static void ceq(CConversionProgressReporter* f, int trackCount, [MarshalAs(UnmanagedType.U1)] bool hasAllTrackDuration, int allTracksDuration, [MarshalAs(UnmanagedType.U1)] bool hasProtectedTracks)
+    internal static void cConversionProgressReporterInitSessionProgress(CConversionProgressReporter* f, int trackCount, [MarshalAs(UnmanagedType.U1)] bool hasAllTrackDuration, int allTracksDuration, [MarshalAs(UnmanagedType.U1)] bool hasProtectedTracks)
     {
         *(int*)((nint)f + 288) = allTracksDuration;
         *(int*)((nint)f + 272) = trackCount;
-        dlx((CMultimediaTimer*)((nint)f + 228));
-        cjv((CTotalConversionProgressNotifier*)((nint)f + 60), trackCount, hasAllTrackDuration, allTracksDuration, hasProtectedTracks);
+        cMultimediaTimerStart((CMultimediaTimer*)((nint)f + 228));
+        cTotalConversionProgressNotifierOnSessionProgressInit((CTotalConversionProgressNotifier*)((nint)f + 60), trackCount, hasAllTrackDuration, allTracksDuration, hasProtectedTracks);
     }
 
-    internal static void cff(CConversionProgressReporter* f)
+    internal static void cConversionProgressReporterReportDuration(CConversionProgressReporter* f)
     {
         int p = *(int*)((nint)f + 280) + *(int*)((nint)f + 284);
         int t = *(int*)((nint)f + 288);
@@ -1086,21 +1086,21 @@ internal unsafe partial class Module1
             t = (*(int*)((nint)f + 288) - p) * *(int*)((nint)f + 296) / p;
         }
 
-        *(double*)((nint)f + 304) = cfm(f);
-        cjw((CTotalConversionProgressNotifier*)((nint)f + 60), *(int*)((nint)f + 288), p, t, *(double*)((nint)f + 304));
+        *(double*)((nint)f + 304) = cConversionProgressReporterGetCaptureSpeed(f);
+        cTotalConversionProgressNotifierOnSessionProgressUpdateDuration((CTotalConversionProgressNotifier*)((nint)f + 60), *(int*)((nint)f + 288), p, t, *(double*)((nint)f + 304));
     }
 
-    internal static void cfg(CConversionProgressReporter* f)
+    internal static void cConversionProgressReporterReportTracksCount(CConversionProgressReporter* f)
     {
-        cjy((CTotalConversionProgressNotifier*)((nint)f + 60), (uint)(*(int*)((nint)f + 256)), (uint)(*(int*)((nint)f + 260)), (uint)(*(int*)((nint)f + 264)), (uint)(*(int*)((nint)f + 268)));
+        cTotalConversionProgressNotifierOnSessionProgressUpdateTracksCount((CTotalConversionProgressNotifier*)((nint)f + 60), (uint)(*(int*)((nint)f + 256)), (uint)(*(int*)((nint)f + 260)), (uint)(*(int*)((nint)f + 264)), (uint)(*(int*)((nint)f + 268)));
     }
 
-    internal static void cfh(CConversionProgressReporter* f)
+    internal static void cConversionProgressReporterReportCaptureSpeed(CConversionProgressReporter* f)
     {
-        cjx((CTotalConversionProgressNotifier*)((nint)f + 60), *(double*)((nint)f + 304));
+        cTotalConversionProgressNotifierOnSessionProgressUpdateCaptureSpeed((CTotalConversionProgressNotifier*)((nint)f + 60), *(double*)((nint)f + 304));
     }
 
-    internal static void cfl(CConversionProgressReporter* f, [MarshalAs(UnmanagedType.U1)] bool wasCancelled, CONVERSION_RESULT conversionResult)
+    internal static void cConversionProgressReporterCountFinishedTrack(CConversionProgressReporter* f, [MarshalAs(UnmanagedType.U1)] bool wasCancelled, CONVERSION_RESULT conversionResult)
     {
         if (wasCancelled)
         {
@@ -1116,6 +1116,6 @@ internal unsafe partial class Module1
         }
 
         *(int*)((nint)f + 264) = *(int*)((nint)f + 264) - 1;
-        cfg(f);
+        cConversionProgressReporterReportTracksCount(f);
     }
 }

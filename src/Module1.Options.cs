@@ -128,32 +128,32 @@ internal unsafe partial class Module1
         return ReadOption(f, "PostProcessingBusy", 0);
     }
 
-    internal static void ddn(RSConfig* pConfig)
+    internal static void bindConvertFilesConfig(RSConfig* pConfig)
     {
         *(int*)property_CppCConvertFilesConfig_Instance() = (int)pConfig;
     }
 
-    internal static void ddm(RSConfig* pConfig, [MarshalAs(UnmanagedType.U1)] bool readOnly)
+    internal static void bindPcastOptions(RSConfig* pConfig, [MarshalAs(UnmanagedType.U1)] bool readOnly)
     {
         *(int*)((byte*)OptionGroups() + 4) = (int)pConfig;
     }
 
-    internal static void ddl(RSConfig* pConfig)
+    internal static void bindAudioOptions(RSConfig* pConfig)
     {
         *(int*)((byte*)OptionGroups() + 8) = (int)pConfig;
     }
 
-    internal static void ddk(RSConfig* pConfig)
+    internal static void bindFileOutputOptions(RSConfig* pConfig)
     {
         *(int*)property_CppCFileOutputOptions_FileOutputOptions() = (int)pConfig;
     }
 
-    internal static void ddj(RSConfig* pConfig)
+    internal static void bindBackgroundThreads(RSConfig* pConfig)
     {
         *(int*)((byte*)property_CppCFileOutputOptions_FileOutputOptions() + 4) = (int)pConfig;
     }
 
-    internal static void ddi(RSConfig* pConfig)
+    internal static void bindPostProcessingConfig(RSConfig* pConfig)
     {
         *(int*)getPostProcessingConfig() = (int)pConfig;
     }

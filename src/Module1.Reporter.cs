@@ -6,7 +6,7 @@ internal unsafe partial class Module1
 {
     private static CConversionProgressReporter* conversionProgressReporter;
 
-    internal static CConversionProgressReporter* cea()
+    internal static CConversionProgressReporter* getConversionProgressReporter()
     {
         if (conversionProgressReporter == null)
         {
@@ -16,7 +16,7 @@ internal unsafe partial class Module1
         return conversionProgressReporter;
     }
 
-    internal static double cfm(CConversionProgressReporter* f)
+    internal static double cConversionProgressReporterGetCaptureSpeed(CConversionProgressReporter* f)
     {
         int elapsed = *(int*)((nint)f + 296);
         if (elapsed <= 0)
@@ -27,31 +27,31 @@ internal unsafe partial class Module1
         return (*(int*)((nint)f + 280) + *(int*)((nint)f + 284)) * 1000.0d / elapsed;
     }
 
-    internal static void cfr(CConversionProgressReporter* f)
+    internal static void cConversionProgressReporterOnTimer(CConversionProgressReporter* f)
     {
         *(int*)((nint)f + 296) = Environment.TickCount - *(int*)((nint)f + 228 + 4);
-        cff(f);
-        cfh(f);
+        cConversionProgressReporterReportDuration(f);
+        cConversionProgressReporterReportCaptureSpeed(f);
     }
 
-    internal static void cft(CConversionProgressReporter* f)
+    internal static void cConversionProgressReporterFlushProgress(CConversionProgressReporter* f)
     {
         *(int*)((nint)f + 280) = *(int*)((nint)f + 280) + *(int*)((nint)f + 284);
         *(int*)((nint)f + 284) = 0;
-        cfr(f);
+        cConversionProgressReporterOnTimer(f);
     }
 
-    internal static void dlx(CMultimediaTimer* f)
+    internal static void cMultimediaTimerStart(CMultimediaTimer* f)
     {
         CConversionProgressReporter* reporter = (CConversionProgressReporter*)((nint)f - 228);
         int[] listeners = listenersOf((int*)((nint)reporter + 60));
         int interval = (int)GetProgressInterval((ConverterBusinessLogicNative*)(listeners.Length > 0 ? listeners[0] : 0));
         *(int*)((nint)f + 4) = Environment.TickCount;
-        Timer timer = new Timer(state => cfr((CConversionProgressReporter*)(int)state), (int)reporter, interval, interval);
+        Timer timer = new Timer(state => cConversionProgressReporterOnTimer((CConversionProgressReporter*)(int)state), (int)reporter, interval, interval);
         *(int*)f = ((IntPtr)GCHandle.Alloc(timer)).ToInt32();
     }
 
-    internal static void dly(CMultimediaTimer* f)
+    internal static void cMultimediaTimerStop(CMultimediaTimer* f)
     {
         if (*(int*)f == 0)
         {
@@ -69,61 +69,61 @@ internal unsafe partial class Module1
         *(int*)f = 0;
     }
 
-    internal static void ces(CConversionProgressReporter* f, int sessionId, ConvertSession sessionType)
+    internal static void cConversionProgressReporterBeginSession(CConversionProgressReporter* f, int sessionId, ConvertSession sessionType)
     {
-        ceg(f);
+        cConversionProgressReporterReset(f);
         *(int*)((nint)f + 364) = sessionId;
-        cjt((CTotalConversionProgressNotifier*)((nint)f + 60), sessionId, sessionType);
+        cTotalConversionProgressNotifierOnSessionBegin((CTotalConversionProgressNotifier*)((nint)f + 60), sessionId, sessionType);
     }
 
-    internal static void cet(CConversionProgressReporter* f, char* statusText)
+    internal static void cConversionProgressReporterSetStatusText(CConversionProgressReporter* f, char* statusText)
     {
-        cjz((CTotalConversionProgressNotifier*)((nint)f + 60), statusText);
+        cTotalConversionProgressNotifierOnSessionStatusTextUpdate((CTotalConversionProgressNotifier*)((nint)f + 60), statusText);
     }
 
-    internal static void cfi(CConversionProgressReporter* f)
+    internal static void cConversionProgressReporterBeginTrack(CConversionProgressReporter* f)
     {
         *(int*)((nint)f + 264) = *(int*)((nint)f + 264) + 1;
-        cfg(f);
+        cConversionProgressReporterReportTracksCount(f);
     }
 
-    internal static void cfj(CConversionProgressReporter* f, int convertedDuration)
+    internal static void cConversionProgressReporterSetTrackConvertedDuration(CConversionProgressReporter* f, int convertedDuration)
     {
         *(int*)((nint)f + 284) = convertedDuration;
     }
 
-    internal static void cfk(CConversionProgressReporter* f, [MarshalAs(UnmanagedType.U1)] bool wasCancelled, CONVERSION_RESULT conversionResult)
+    internal static void cConversionProgressReporterEndTrack(CConversionProgressReporter* f, [MarshalAs(UnmanagedType.U1)] bool wasCancelled, CONVERSION_RESULT conversionResult)
     {
         *(int*)((nint)f + 280) = *(int*)((nint)f + 280) + *(int*)((nint)f + 284);
         *(int*)((nint)f + 284) = 0;
-        cfl(f, wasCancelled, conversionResult);
+        cConversionProgressReporterCountFinishedTrack(f, wasCancelled, conversionResult);
     }
 
-    internal static void cis(CConversionSessionNotifier* f, IConversionSessionListener* pListener)
+    internal static void cConversionSessionNotifierAddListener(CConversionSessionNotifier* f, IConversionSessionListener* pListener)
     {
         addListener((int*)f, pListener);
     }
 
-    internal static void cit(CConversionSessionNotifier* f, IConversionSessionListener* pListener)
+    internal static void cConversionSessionNotifierRemoveListener(CConversionSessionNotifier* f, IConversionSessionListener* pListener)
     {
         removeListener((int*)f, pListener);
     }
 
-    internal static void ciw(CConversionSessionNotifier* f, [MarshalAs(UnmanagedType.U1)] bool shutdown, [MarshalAs(UnmanagedType.U1)] bool useVcdInstead)
+    internal static void cConversionSessionNotifierOnSessionEnd(CConversionSessionNotifier* f, [MarshalAs(UnmanagedType.U1)] bool shutdown, [MarshalAs(UnmanagedType.U1)] bool useVcdInstead)
     {
     }
 
-    internal static void cjr(CTotalConversionProgressNotifier* f, ITotalConversionProgressListener* pListener)
+    internal static void cTotalConversionProgressNotifierAddListener(CTotalConversionProgressNotifier* f, ITotalConversionProgressListener* pListener)
     {
         addListener((int*)f, pListener);
     }
 
-    internal static void cjs(CTotalConversionProgressNotifier* f, ITotalConversionProgressListener* pListener)
+    internal static void cTotalConversionProgressNotifierRemoveListener(CTotalConversionProgressNotifier* f, ITotalConversionProgressListener* pListener)
     {
         removeListener((int*)f, pListener);
     }
 
-    internal static void cjt(CTotalConversionProgressNotifier* f, int sessionId, ConvertSession sessionType)
+    internal static void cTotalConversionProgressNotifierOnSessionBegin(CTotalConversionProgressNotifier* f, int sessionId, ConvertSession sessionType)
     {
         foreach (int listener in listenersOf((int*)f))
         {
@@ -131,7 +131,7 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static void cjz(CTotalConversionProgressNotifier* f, char* statusText)
+    internal static void cTotalConversionProgressNotifierOnSessionStatusTextUpdate(CTotalConversionProgressNotifier* f, char* statusText)
     {
         foreach (int listener in listenersOf((int*)f))
         {
@@ -139,11 +139,11 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static void cju(CTotalConversionProgressNotifier* f, [MarshalAs(UnmanagedType.U1)] bool shutdown, [MarshalAs(UnmanagedType.U1)] bool useVcdInstead)
+    internal static void cTotalConversionProgressNotifierOnSessionEnd(CTotalConversionProgressNotifier* f, [MarshalAs(UnmanagedType.U1)] bool shutdown, [MarshalAs(UnmanagedType.U1)] bool useVcdInstead)
     {
     }
 
-    internal static void cjv(CTotalConversionProgressNotifier* f, int trackCount, [MarshalAs(UnmanagedType.U1)] bool hasAllTracksDuration, int allTracksDuration, [MarshalAs(UnmanagedType.U1)] bool hasProtectedTracks)
+    internal static void cTotalConversionProgressNotifierOnSessionProgressInit(CTotalConversionProgressNotifier* f, int trackCount, [MarshalAs(UnmanagedType.U1)] bool hasAllTracksDuration, int allTracksDuration, [MarshalAs(UnmanagedType.U1)] bool hasProtectedTracks)
     {
         foreach (int listener in listenersOf((int*)f))
         {
@@ -151,7 +151,7 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static void cjw(CTotalConversionProgressNotifier* f, int allTracksDuration, int recordedDuration, int estimatedLeftTime, double captureSpeed)
+    internal static void cTotalConversionProgressNotifierOnSessionProgressUpdateDuration(CTotalConversionProgressNotifier* f, int allTracksDuration, int recordedDuration, int estimatedLeftTime, double captureSpeed)
     {
         foreach (int listener in listenersOf((int*)f))
         {
@@ -159,7 +159,7 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static void cjx(CTotalConversionProgressNotifier* f, double captureSpeed)
+    internal static void cTotalConversionProgressNotifierOnSessionProgressUpdateCaptureSpeed(CTotalConversionProgressNotifier* f, double captureSpeed)
     {
         foreach (int listener in listenersOf((int*)f))
         {
@@ -167,7 +167,7 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static void cjy(CTotalConversionProgressNotifier* f, uint recordedTracksCount, uint skippedTracksCount, uint inprogressTracksCount, uint corruptTracksCount)
+    internal static void cTotalConversionProgressNotifierOnSessionProgressUpdateTracksCount(CTotalConversionProgressNotifier* f, uint recordedTracksCount, uint skippedTracksCount, uint inprogressTracksCount, uint corruptTracksCount)
     {
         foreach (int listener in listenersOf((int*)f))
         {
@@ -175,12 +175,12 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static void ckx(CTrackConversionProgressNotifier* f, ITrackConversionProgressListener* pListener)
+    internal static void cTrackConversionProgressNotifierAddListener(CTrackConversionProgressNotifier* f, ITrackConversionProgressListener* pListener)
     {
         addListener((int*)f, pListener);
     }
 
-    internal static void cky(CTrackConversionProgressNotifier* f, ITrackConversionProgressListener* pListener)
+    internal static void cTrackConversionProgressNotifierRemoveListener(CTrackConversionProgressNotifier* f, ITrackConversionProgressListener* pListener)
     {
         removeListener((int*)f, pListener);
     }

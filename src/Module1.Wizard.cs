@@ -202,12 +202,12 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool bys(CWndFPSReader* f)
     {
-        if (diw((CTThreadObject*)f) == -1)
+        if (cTThreadObjectCreate((CTThreadObject*)f) == -1)
         {
             return false;
         }
 
-        div((CTThreadObject*)f);
+        cTThreadObjectResume((CTThreadObject*)f);
         return true;
     }
 }

@@ -158,22 +158,22 @@ public static unsafe class ConversionEngine
 	{
 		fixed (char* chars = text)
 		{
-			Module1.cet(reporter, chars);
+			Module1.cConversionProgressReporterSetStatusText(reporter, chars);
 		}
 	}
 
 	public static void Convert()
 	{
 		IMusicOrganizer organizer = MMHolder.MusicOrganizer;
-		CConversionProgressReporter* reporter = Module1.cea();
+		CConversionProgressReporter* reporter = Module1.getConversionProgressReporter();
 		int sessionId = organizer.StartTormeraSession();
 		int allTracksDuration = 0;
 		foreach (Track track in tracks)
 		{
 			allTracksDuration += track.Duration;
 		}
-		Module1.ces(reporter, sessionId, tracks.TrueForAll(t => t.IsAudioBook) ? ConvertSession.AudibleBook : ConvertSession.Nested);
-		Module1.ceq(reporter, tracks.Count, tracks.TrueForAll(t => t.IsReadable), allTracksDuration, tracks.Exists(t => t.IsProtected));
+		Module1.cConversionProgressReporterBeginSession(reporter, sessionId, tracks.TrueForAll(t => t.IsAudioBook) ? ConvertSession.AudibleBook : ConvertSession.Nested);
+		Module1.cConversionProgressReporterInitSessionProgress(reporter, tracks.Count, tracks.TrueForAll(t => t.IsReadable), allTracksDuration, tracks.Exists(t => t.IsProtected));
 		ATL.CString* status = (ATL.CString*)Module1.@new(4u);
 		int* rect = (int*)Module1.@new(16u);
 		byte* captureStatus = (byte*)Module1.@new(160u);
@@ -186,7 +186,7 @@ public static unsafe class ConversionEngine
 			int[] progress = Module1.listenersOf((int*)Module1.cConverterTrackConversionProgressGlobalsGetGlobals());
 			statusText(reporter, "Converting " + Path.GetFileName(new string(Module1.simpleStringGetString((ATL.CSimpleString*)path))) + " (" + (i + 1) + " of " + tracks.Count + ")");
 			setProcessingState(track, ProcessingStateType.Processing);
-			Module1.cfi(reporter);
+			Module1.cConversionProgressReporterBeginTrack(reporter);
 			Module1.constructCString(status, track.IsReadable ? "Converting" : "The file can't be read");
 			foreach (int listener in progress)
 			{
@@ -216,7 +216,7 @@ public static unsafe class ConversionEngine
 				for (int converted = 1; converted <= track.Duration; converted++)
 				{
 					Thread.Sleep(250);
-					Module1.cfj(reporter, converted);
+					Module1.cConversionProgressReporterSetTrackConvertedDuration(reporter, converted);
 					foreach (int listener in progress)
 					{
 						Module1.trackProgressUpdateWrapper((ConverterTrackConversionProgressNative*)listener, path, converted);
@@ -251,7 +251,7 @@ public static unsafe class ConversionEngine
 			{
 				Module1.trackPreviewEndsWrapper((ConverterTrackConversionPreviewNative*)preview, false, !track.IsReadable, track.IsProtected);
 			}
-			Module1.cfk(reporter, false, track.IsReadable ? CONVERSION_RESULT.SUCCESS : CONVERSION_RESULT.FAILED);
+			Module1.cConversionProgressReporterEndTrack(reporter, false, track.IsReadable ? CONVERSION_RESULT.SUCCESS : CONVERSION_RESULT.FAILED);
 			foreach (int listener in progress)
 			{
 				Module1.constructCString(status, path);
@@ -260,7 +260,7 @@ public static unsafe class ConversionEngine
 			setProcessingState(track, track.IsReadable ? ProcessingStateType.Processed : ProcessingStateType.Failed);
 		}
 		statusText(reporter, "Conversion finished");
-		Module1.cep(reporter, Module1.property_CppCConvertFilesConfigImpl_ShutdownPcWhenFinished(Module1.property_CppCConvertFilesConfig_Instance()), false);
+		Module1.cConversionProgressReporterEndSession(reporter, Module1.property_CppCConvertFilesConfigImpl_ShutdownPcWhenFinished(Module1.property_CppCConvertFilesConfig_Instance()), false);
 		organizer.EndTormeraSession(sessionId);
 		Module1.op_delete(status);
 		Module1.op_delete(rect);
@@ -311,8 +311,8 @@ public static unsafe class ConversionEngine
 		Module1.prepareToStartRecording(recorder);
 		Module1.bwu((CDVDRecordingWizardSheet*)((byte*)sheet + 172));
 		Module1.bxf((CDVDRecordingWizardSheet*)((byte*)sheet + 172));
-		Module1.diw((CTThreadObject*)((byte*)recorder + 4));
-		Module1.div((CTThreadObject*)((byte*)recorder + 4));
+		Module1.cTThreadObjectCreate((CTThreadObject*)((byte*)recorder + 4));
+		Module1.cTThreadObjectResume((CTThreadObject*)((byte*)recorder + 4));
 		do
 		{
 			Thread.Sleep(100);
@@ -362,7 +362,7 @@ internal unsafe partial class Module1
 		media[0] = Math.Min(media[0] + 100, media[1]);
 		if (media[0] == media[1])
 		{
-			dit((CTThreadObject*)((byte*)recorder + 4));
+			cTThreadObjectStop((CTThreadObject*)((byte*)recorder + 4));
 		}
 	}
 

@@ -48,7 +48,7 @@ internal unsafe partial class Module1
 		}
 	}
 
-	internal static void dfk(IRSConfigListener* listener)
+	internal static void rsConfigAddListener(IRSConfigListener* listener)
 	{
 		lock (configListeners)
 		{
@@ -56,7 +56,7 @@ internal unsafe partial class Module1
 		}
 	}
 
-	internal static void dfj(IRSConfigListener* listener)
+	internal static void rsConfigRemoveListener(IRSConfigListener* listener)
 	{
 		lock (configListeners)
 		{

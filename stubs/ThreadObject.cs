@@ -17,9 +17,9 @@ internal unsafe partial class Module1
 		return *(int*)((byte*)f + 4) == 0 ? null : (Thread)((GCHandle)new IntPtr(*(int*)((byte*)f + 4))).Target;
 	}
 
-	internal static int diw(CTThreadObject* f)
+	internal static int cTThreadObjectCreate(CTThreadObject* f)
 	{
-		if (*(int*)f == 0 || diu(f))
+		if (*(int*)f == 0 || isThreadActive(f))
 		{
 			return -1;
 		}
@@ -48,12 +48,12 @@ internal unsafe partial class Module1
 		return thread.ManagedThreadId;
 	}
 
-	internal static void dkn(CTThreadObject* f, int priority)
+	internal static void cTThreadObjectSetPriority(CTThreadObject* f, int priority)
 	{
 		threadOf(f).Priority = priority < -1 ? ThreadPriority.Lowest : priority < 0 ? ThreadPriority.BelowNormal : ThreadPriority.Normal;
 	}
 
-	internal static uint div(CTThreadObject* f)
+	internal static uint cTThreadObjectResume(CTThreadObject* f)
 	{
 		int previous = Volatile.Read(ref *(int*)((byte*)f + 8));
 		if (previous > 0)
@@ -63,13 +63,13 @@ internal unsafe partial class Module1
 		return (uint)previous;
 	}
 
-	internal static bool diu(CTThreadObject* f)
+	internal static bool isThreadActive(CTThreadObject* f)
 	{
 		Thread thread = threadOf(f);
 		return thread != null && thread.IsAlive;
 	}
 
-	internal static void dit(CTThreadObject* f)
+	internal static void cTThreadObjectStop(CTThreadObject* f)
 	{
 		Volatile.Write(ref *(int*)((byte*)f + 12), 1);
 	}

@@ -92,17 +92,17 @@ public unsafe class NativeTests
 	{
 		CPPQConnector* connector = (CPPQConnector*)Module1.@new(64u);
 		Module1.constructThreadObject((CTThreadObject*)connector, () => Thread.Sleep(5));
-		byte* reporter = (byte*)Module1.cea();
+		byte* reporter = (byte*)Module1.getConversionProgressReporter();
 
 		Assert.True(Module1.bza(connector));
 		Assert.Contains((int)connector + 56, Module1.listenersOf((int*)(reporter + 104)));
 		Assert.Contains((int)connector + 60, Module1.listenersOf((int*)(reporter + 20)));
-		Assert.True(Module1.diu((CTThreadObject*)connector));
+		Assert.True(Module1.isThreadActive((CTThreadObject*)connector));
 		Module1.bzb(connector);
 
 		Assert.DoesNotContain((int)connector + 56, Module1.listenersOf((int*)(reporter + 104)));
 		Assert.DoesNotContain((int)connector + 60, Module1.listenersOf((int*)(reporter + 20)));
-		Assert.False(Module1.diu((CTThreadObject*)connector));
+		Assert.False(Module1.isThreadActive((CTThreadObject*)connector));
 	}
 
 	[Fact]
@@ -111,7 +111,7 @@ public unsafe class NativeTests
 		CPPQConnector* connector = (CPPQConnector*)Module1.@new(64u);
 
 		Assert.False(Module1.bza(connector));
-		Assert.DoesNotContain((int)connector + 56, Module1.listenersOf((int*)((byte*)Module1.cea() + 104)));
+		Assert.DoesNotContain((int)connector + 56, Module1.listenersOf((int*)((byte*)Module1.getConversionProgressReporter() + 104)));
 	}
 
 	[Fact]

@@ -67,7 +67,7 @@ public unsafe class PreviewTests
 
 		preview.Unsubscribe();
 
-		Assert.Equal(0, *(int*)((byte*)Module1.cea() + 148));
+		Assert.Equal(0, *(int*)((byte*)Module1.getConversionProgressReporter() + 148));
 	}
 
 	[Fact]

@@ -40,9 +40,9 @@ public unsafe class SessionTests
 		CConversionProgressReporter* reporter = (CConversionProgressReporter*)Module1.@new(368u);
 		*(int*)((byte*)reporter + 264) = 3;
 
-		Module1.cfl(reporter, true, CONVERSION_RESULT.SUCCESS);
-		Module1.cfl(reporter, false, CONVERSION_RESULT.FAILED);
-		Module1.cfl(reporter, false, CONVERSION_RESULT.SUCCESS_WITH_ERRORS);
+		Module1.cConversionProgressReporterCountFinishedTrack(reporter, true, CONVERSION_RESULT.SUCCESS);
+		Module1.cConversionProgressReporterCountFinishedTrack(reporter, false, CONVERSION_RESULT.FAILED);
+		Module1.cConversionProgressReporterCountFinishedTrack(reporter, false, CONVERSION_RESULT.SUCCESS_WITH_ERRORS);
 
 		Assert.Equal(new[] { 2, 1, 0, 1 }, new[] { 256, 260, 264, 268 }.Select(at => *(int*)((byte*)reporter + at)));
 	}
@@ -52,17 +52,17 @@ public unsafe class SessionTests
 	{
 		ConverterBusinessLogic logic = TestHost.Start();
 		CConversionProgressReporter* reporter = (CConversionProgressReporter*)Module1.@new(368u);
-		Module1.cej(reporter, TestHost.LastSessionListener());
+		Module1.cConversionProgressReporterAddTotalProgressListener(reporter, TestHost.LastSessionListener());
 		List<string> updates = new List<string>();
 		logic.SessionProgressUpdateDuration += (all, recorded, left, speed) => updates.Add($"{all} {recorded} {left} {speed}");
 		*(int*)((byte*)reporter + 288) = 12;
 
-		Module1.cff(reporter);
+		Module1.cConversionProgressReporterReportDuration(reporter);
 		*(int*)((byte*)reporter + 280) = 2;
 		*(int*)((byte*)reporter + 284) = 1;
-		Module1.cff(reporter);
+		Module1.cConversionProgressReporterReportDuration(reporter);
 		*(int*)((byte*)reporter + 296) = 1500;
-		Module1.cff(reporter);
+		Module1.cConversionProgressReporterReportDuration(reporter);
 
 		Assert.Equal(new[] { "12 0 12 0", "12 3 0 0", "12 3 4500 2" }, updates);
 	}

@@ -18,7 +18,7 @@ internal static unsafe class TestHost
 
 	internal static ITotalConversionProgressListener* LastSessionListener()
 	{
-		int[] listeners = Module1.listenersOf((int*)((byte*)Module1.cea() + 60));
+		int[] listeners = Module1.listenersOf((int*)((byte*)Module1.getConversionProgressReporter() + 60));
 		return (ITotalConversionProgressListener*)listeners[listeners.Length - 1];
 	}
 
