@@ -341,17 +341,17 @@ internal unsafe partial class Module1
         return fps;
     }
 
-    internal static void byw(std.hu* f)
+    internal static void destroyCStringMapB(std.CStringMapB* f)
     {
-        std.hz* p = (std.hz*)f;
-        cag(p, (std.ib*)f);
+        std.CStringMapBVal* p = (std.CStringMapBVal*)f;
+        eraseCStringMapBHead(p, (std.CStringMapBAllocator*)f);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool bza(CPPQConnector* f)
+    internal static bool cPPQConnectorConnect(CPPQConnector* f)
     {
         bool ar;
-        if (!bzc(f))
+        if (!cPPQConnectorStartThread(f))
         {
             ar = false;
             return ar;
@@ -385,7 +385,7 @@ internal unsafe partial class Module1
         return ar;
     }
 
-    internal static void bzb(CPPQConnector* f)
+    internal static void cPPQConnectorDisconnect(CPPQConnector* f)
     {
         CConversionProgressReporter* trackReporter = getConversionProgressReporter();
         CPPQConnector* t;
@@ -411,11 +411,11 @@ internal unsafe partial class Module1
         }
 
         cConversionProgressReporterRemoveSessionListener(sessionReporter, (IConversionSessionListener*)by);
-        bzd(f);
+        cPPQConnectorStopThread(f);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool bzc(CPPQConnector* f)
+    internal static bool cPPQConnectorStartThread(CPPQConnector* f)
     {
         bool p;
         if (cTThreadObjectCreate((CTThreadObject*)f) == -1)
@@ -432,7 +432,7 @@ internal unsafe partial class Module1
         return p;
     }
 
-    internal static void bzd(CPPQConnector* f)
+    internal static void cPPQConnectorStopThread(CPPQConnector* f)
     {
         if (isThreadActive((CTThreadObject*)f))
         {
@@ -448,7 +448,7 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static ITrackConversionProgressListener* bzj(CPPQConnector* f)
+    internal static ITrackConversionProgressListener* cPPQConnectorGetTrackConversionProgressListener(CPPQConnector* f)
     {
         ITrackConversionProgressListener* p = (ITrackConversionProgressListener*)((nint)f - 52);
         nint t;
@@ -464,32 +464,32 @@ internal unsafe partial class Module1
         return (ITrackConversionProgressListener*)t;
     }
 
-    internal static void bzn(std.ee* f)
+    internal static void destroyCStringMapA(std.CStringMapA* f)
     {
-        std.ek* p = (std.ek*)f;
-        cad(p, (std.em*)f);
+        std.CStringMapAVal* p = (std.CStringMapAVal*)f;
+        eraseCStringMapAHead(p, (std.CStringMapAAllocator*)f);
     }
 
-    internal static void bzq(CPPQConnector* f, ATL.CString* trackFilePath, CRect videoWindowRect)
+    internal static void cPPQConnectorTrackSetVideoWindowRect(CPPQConnector* f, ATL.CString* trackFilePath, CRect videoWindowRect)
     {
         destroyCString(trackFilePath);
     }
 
-    internal static void bzy(std.hx* f)
+    internal static void clearCStringMapB(std.CStringMapBTree* f)
     {
-        std.hz* ar = (std.hz*)f;
-        std.hy* p = (std.hy*)*(int*)ar;
+        std.CStringMapBVal* ar = (std.CStringMapBVal*)f;
+        std.CStringMapBNode* p = (std.CStringMapBNode*)*(int*)ar;
         int root = *(int*)((nint)p + 4);
-        std.hx* tree = f;
-        std.hy* t = (std.hy*)root;
+        std.CStringMapBTree* tree = f;
+        std.CStringMapBNode* t = (std.CStringMapBNode*)root;
         while (*(sbyte*)((nint)t + 13) == 0)
         {
-            caf(ar, (std.ib*)tree, (std.hy*)*(int*)((nint)t + 8));
-            std.hy* by;
-            std.hy** @do = (std.hy**)t;
+            eraseCStringMapB(ar, (std.CStringMapBAllocator*)tree, (std.CStringMapBNode*)*(int*)((nint)t + 8));
+            std.CStringMapBNode* by;
+            std.CStringMapBNode** @do = (std.CStringMapBNode**)t;
             by = t;
-            t = (std.hy*)*(int*)@do;
-            cbg((std.ib*)tree, by);
+            t = (std.CStringMapBNode*)*(int*)@do;
+            freeCStringMapBNode((std.CStringMapBAllocator*)tree, by);
         }
 
         *(int*)((nint)p + 4) = (int)p;
@@ -498,52 +498,52 @@ internal unsafe partial class Module1
         *(int*)((nint)ar + 4) = 0;
     }
 
-    internal static void caf(std.hz* f, std.ib* _Al, std.hy* _Rootnode)
+    internal static void eraseCStringMapB(std.CStringMapBVal* f, std.CStringMapBAllocator* _Al, std.CStringMapBNode* _Rootnode)
     {
         while (*(sbyte*)((nint)_Rootnode + 13) == 0)
         {
-            caf(f, _Al, (std.hy*)*(int*)((nint)_Rootnode + 8));
-            std.hy* p;
-            std.hy** t = (std.hy**)_Rootnode;
+            eraseCStringMapB(f, _Al, (std.CStringMapBNode*)*(int*)((nint)_Rootnode + 8));
+            std.CStringMapBNode* p;
+            std.CStringMapBNode** t = (std.CStringMapBNode**)_Rootnode;
             p = _Rootnode;
-            _Rootnode = (std.hy*)*(int*)t;
-            cbg(_Al, p);
+            _Rootnode = (std.CStringMapBNode*)*(int*)t;
+            freeCStringMapBNode(_Al, p);
         }
     }
 
-    internal static std.ej* cah(std.em* _Al)
+    internal static std.CStringMapANode* buyCStringMapAHeadNode(std.CStringMapAAllocator* _Al)
     {
-        std.ej* f = cam(_Al, 1u);
-        std.ej** ar = (std.ej**)((nint)f + 4);
-        std.ej** hr = (std.ej**)((nint)f + 8);
-        std.ej* p = f;
-        std.ej** t = (std.ej**)p;
+        std.CStringMapANode* f = allocateCStringMapANodes(_Al, 1u);
+        std.CStringMapANode** ar = (std.CStringMapANode**)((nint)f + 4);
+        std.CStringMapANode** hr = (std.CStringMapANode**)((nint)f + 8);
+        std.CStringMapANode* p = f;
+        std.CStringMapANode** t = (std.CStringMapANode**)p;
         *(int*)t = (int)p;
         *(int*)ar = (int)p;
         *(int*)hr = (int)p;
         *(sbyte*)((nint)f + 12) = 1;
         *(sbyte*)((nint)f + 13) = 1;
-        std.ej* node = f;
+        std.CStringMapANode* node = f;
         return node;
     }
 
-    internal static std.hy* cai(std.ib* _Al)
+    internal static std.CStringMapBNode* buyCStringMapBHeadNode(std.CStringMapBAllocator* _Al)
     {
-        std.hy* f = cap(_Al, 1u);
-        std.hy** ar = (std.hy**)((nint)f + 4);
-        std.hy** hr = (std.hy**)((nint)f + 8);
-        std.hy* p = f;
-        std.hy** t = (std.hy**)p;
+        std.CStringMapBNode* f = allocateCStringMapBNodes(_Al, 1u);
+        std.CStringMapBNode** ar = (std.CStringMapBNode**)((nint)f + 4);
+        std.CStringMapBNode** hr = (std.CStringMapBNode**)((nint)f + 8);
+        std.CStringMapBNode* p = f;
+        std.CStringMapBNode** t = (std.CStringMapBNode**)p;
         *(int*)t = (int)p;
         *(int*)ar = (int)p;
         *(int*)hr = (int)p;
         *(sbyte*)((nint)f + 12) = 1;
         *(sbyte*)((nint)f + 13) = 1;
-        std.hy* node = f;
+        std.CStringMapBNode* node = f;
         return node;
     }
 
-    internal static std.ej* cam(std.em* f, uint _Count)
+    internal static std.CStringMapANode* allocateCStringMapANodes(std.CStringMapAAllocator* f, uint _Count)
     {
         if (_Count > 178956970u)
         {
@@ -568,11 +568,11 @@ internal unsafe partial class Module1
             }
         }
 
-        std.ej* ar = (std.ej*)t;
+        std.CStringMapANode* ar = (std.CStringMapANode*)t;
         return ar;
     }
 
-    internal static std.hy* cap(std.ib* f, uint _Count)
+    internal static std.CStringMapBNode* allocateCStringMapBNodes(std.CStringMapBAllocator* f, uint _Count)
     {
         if (_Count > 178956970u)
         {
@@ -597,28 +597,28 @@ internal unsafe partial class Module1
             }
         }
 
-        std.hy* ar = (std.hy*)t;
+        std.CStringMapBNode* ar = (std.CStringMapBNode*)t;
         return ar;
     }
 
-    internal static void caq(std.ih* f)
+    internal static void destroyContainerB(std.ContainerB* f)
     {
-        cas((std.ie*)f);
+        tidyContainerB((std.ContainerBVal*)f);
     }
 
-    internal static void car(std.en* f)
+    internal static void destroyContainerA(std.ContainerA* f)
     {
-        cat((std.ei*)f);
+        tidyContainerA((std.ContainerAVal*)f);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool cba(std.el* f, std.ej* _Bound, ATL.CString* _Keyval)
+    internal static bool isLowerBoundDuplicateCStringMapA(std.CStringMapATree* f, std.CStringMapANode* _Bound, ATL.CString* _Keyval)
     {
         bool t;
         if (*(sbyte*)((nint)_Bound + 13) == 0)
         {
-            std.ej* ar;
-            ar = (std.ej*)((nint)_Bound + 16);
+            std.CStringMapANode* ar;
+            ar = (std.CStringMapANode*)((nint)_Bound + 16);
             int by;
             if (cStringCompare(_Keyval, simpleStringGetString((ATL.CSimpleString*)ar)) < 0)
             {
@@ -640,27 +640,27 @@ internal unsafe partial class Module1
         return t;
     }
 
-    internal static void cbc(std.ek* f, std.em* _Al, std.ej* _Rootnode)
+    internal static void eraseCStringMapA(std.CStringMapAVal* f, std.CStringMapAAllocator* _Al, std.CStringMapANode* _Rootnode)
     {
         while (*(sbyte*)((nint)_Rootnode + 13) == 0)
         {
-            cbc(f, _Al, (std.ej*)*(int*)((nint)_Rootnode + 8));
-            std.ej* p;
-            std.ej** t = (std.ej**)_Rootnode;
+            eraseCStringMapA(f, _Al, (std.CStringMapANode*)*(int*)((nint)_Rootnode + 8));
+            std.CStringMapANode* p;
+            std.CStringMapANode** t = (std.CStringMapANode**)_Rootnode;
             p = _Rootnode;
-            _Rootnode = (std.ej*)*(int*)t;
-            cbi(_Al, p);
+            _Rootnode = (std.CStringMapANode*)*(int*)t;
+            freeCStringMapANode(_Al, p);
         }
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool cbe(std.hx* f, std.hy* _Bound, ATL.CString* _Keyval)
+    internal static bool isLowerBoundDuplicateCStringMapB(std.CStringMapBTree* f, std.CStringMapBNode* _Bound, ATL.CString* _Keyval)
     {
         bool t;
         if (*(sbyte*)((nint)_Bound + 13) == 0)
         {
-            std.hy* ar;
-            ar = (std.hy*)((nint)_Bound + 16);
+            std.CStringMapBNode* ar;
+            ar = (std.CStringMapBNode*)((nint)_Bound + 16);
             int by;
             if (cStringCompare(_Keyval, simpleStringGetString((ATL.CSimpleString*)ar)) < 0)
             {
@@ -682,14 +682,14 @@ internal unsafe partial class Module1
         return t;
     }
 
-    internal static void cbo(IPostProcessingQueue.CJob* f, ATL.CString* statusText, ATL.CString* tooltipText, int* iProgressPercent)
+    internal static void cJobGetStatus(IPostProcessingQueue.CJob* f, ATL.CString* statusText, ATL.CString* tooltipText, int* iProgressPercent)
     {
         simpleStringEmpty((ATL.CSimpleString*)statusText);
         simpleStringEmpty((ATL.CSimpleString*)tooltipText);
         *iProgressPercent = -1;
     }
 
-    internal static ConverterDefs.EConversionResults cbr(CONVERSION_RESULT conversionResult)
+    internal static ConverterDefs.EConversionResults toEConversionResults(CONVERSION_RESULT conversionResult)
     {
         ConverterDefs.EConversionResults f = (ConverterDefs.EConversionResults)0;
         ConverterDefs.EConversionResults result;
@@ -718,7 +718,7 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static ConverterDefs.EPlayer cbs(PLAYER_PROXY playerProxy)
+    internal static ConverterDefs.EPlayer toEPlayer(PLAYER_PROXY playerProxy)
     {
         ConverterDefs.EPlayer f = (ConverterDefs.EPlayer)(-1);
         ConverterDefs.EPlayer result;
@@ -747,12 +747,12 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static void cbx(CPPQItem* f, int recordedDuration)
+    internal static void cPPQItemSetRecordedDuration(CPPQItem* f, int recordedDuration)
     {
         *(int*)((nint)f + 28) = recordedDuration;
     }
 
-    internal static void cby(CPPQItem* f, [MarshalAs(UnmanagedType.U1)] bool wasCanceled)
+    internal static void cPPQItemSetWasCanceled(CPPQItem* f, [MarshalAs(UnmanagedType.U1)] bool wasCanceled)
     {
         if (wasCanceled)
         {
@@ -760,12 +760,12 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static void ccc(CPPQItem* f, [MarshalAs(UnmanagedType.U1)] bool isFinished)
+    internal static void cPPQItemSetIsFinished(CPPQItem* f, [MarshalAs(UnmanagedType.U1)] bool isFinished)
     {
         *(bool*)((nint)f + 569) = isFinished;
     }
 
-    internal static void ccd(CPPQItem* f, [MarshalAs(UnmanagedType.U1)] bool failedInPpq)
+    internal static void cPPQItemSetFailedInPpq(CPPQItem* f, [MarshalAs(UnmanagedType.U1)] bool failedInPpq)
     {
         *(bool*)((nint)f + 570) = failedInPpq;
     }
@@ -794,7 +794,7 @@ internal unsafe partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool ccg(CPPQItem* f)
+    internal static bool cPPQItemIsPending(CPPQItem* f)
     {
         bool p;
         if (*(byte*)((nint)f + 569) == 0 && *(byte*)((nint)f + 570) == 0)
@@ -829,19 +829,19 @@ internal unsafe partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool ccm(CPPQItem* f)
+    internal static bool cPPQItemWasCanceled(CPPQItem* f)
     {
         bool p = *(byte*)((nint)f + 571) != 0;
         return p;
     }
 
-    internal static void ccn(CPPQItem* f)
+    internal static void cPPQItemMarkFinished(CPPQItem* f)
     {
-        ccc(f, true);
+        cPPQItemSetIsFinished(f, true);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool ccp(CPPQItem* f, CTrackFinalizationData* finalizationData)
+    internal static bool cPPQItemIsReadyForFinalization(CPPQItem* f, CTrackFinalizationData* finalizationData)
     {
         bool p;
         if (*(byte*)((nint)f + 12) != 0)
@@ -868,13 +868,13 @@ internal unsafe partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static MediaManager.Tagging.TagsCollection ccw(TagsCollectionInterchange* f)
+    internal static MediaManager.Tagging.TagsCollection tagsCollectionInterchangeGetTagsCollection(TagsCollectionInterchange* f)
     {
         MediaManager.Tagging.TagsCollection p = (MediaManager.Tagging.TagsCollection)((System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)f)).Target;
         return p;
     }
 
-    internal static void ccz(CPictureTagArgs* f, CArchive* archive)
+    internal static void pictureTagArraySerialize(CPictureTagArgs* f, CArchive* archive)
     {
         int t;
         if ((*(int*)((nint)archive + 24) & 1) == 0)
@@ -896,10 +896,10 @@ internal unsafe partial class Module1
             pictureTagArraySetSize(f, (int)p, -1);
         }
 
-        cdc(archive, (RSTagLib.CPictureTag*)*(int*)((nint)f + 4), *(int*)((nint)f + 8));
+        serializePictureTagElements(archive, (RSTagLib.CPictureTag*)*(int*)((nint)f + 4), *(int*)((nint)f + 8));
     }
 
-    internal static void cdc(CArchive* ar, RSTagLib.CPictureTag* pElements, int nCount)
+    internal static void serializePictureTagElements(CArchive* ar, RSTagLib.CPictureTag* pElements, int nCount)
     {
         int @if;
         if (nCount != 0 && pElements == null)
@@ -981,7 +981,7 @@ internal unsafe partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static IEnumerable<MediaManager.Model.MediaFile> cds(CPersistObjects* f)
+    internal static IEnumerable<MediaManager.Model.MediaFile> cPersistObjectsGetMediaFiles(CPersistObjects* f)
     {
         IEnumerable<MediaManager.Model.MediaFile> p = (IEnumerable<MediaManager.Model.MediaFile>)((System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)f)).Target;
         return p;
@@ -989,16 +989,16 @@ internal unsafe partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static void cdt(CPersistObjects* f)
+    internal static void cPersistObjectsFreeMediaFiles(CPersistObjects* f)
     {
         ((System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)f)).Free();
         *(int*)f = 0;
     }
 
-    internal static void ced(std.iv* f)
+    internal static void destroyContainerC(std.ContainerC* f)
     {
-        std.jk* p = (std.jk*)f;
-        cgv(p, (std.jp*)f);
+        std.ContainerCVal* p = (std.ContainerCVal*)f;
+        tidyContainerC(p, (std.ContainerCAllocator*)f);
     }
 
     internal static void cConversionProgressReporterInit(CConversionProgressReporter* f, ITormeraManager* pTormeraManager, IConverterFeatures* pITormeraFeatures)

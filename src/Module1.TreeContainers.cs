@@ -2,44 +2,44 @@ using System;
 
 internal unsafe partial class Module1
 {
-    internal static void cad(std.ek* f, std.em* _Al)
+    internal static void eraseCStringMapAHead(std.CStringMapAVal* f, std.CStringMapAAllocator* _Al)
     {
-        std.ej* head = (std.ej*)*(int*)f;
-        cbc(f, _Al, (std.ej*)*(int*)((nint)head + 4));
+        std.CStringMapANode* head = (std.CStringMapANode*)*(int*)f;
+        eraseCStringMapA(f, _Al, (std.CStringMapANode*)*(int*)((nint)head + 4));
         op_delete(head);
         *(int*)f = 0;
     }
 
-    internal static void cag(std.hz* f, std.ib* _Al)
+    internal static void eraseCStringMapBHead(std.CStringMapBVal* f, std.CStringMapBAllocator* _Al)
     {
-        std.hy* head = (std.hy*)*(int*)f;
-        caf(f, _Al, (std.hy*)*(int*)((nint)head + 4));
+        std.CStringMapBNode* head = (std.CStringMapBNode*)*(int*)f;
+        eraseCStringMapB(f, _Al, (std.CStringMapBNode*)*(int*)((nint)head + 4));
         op_delete(head);
         *(int*)f = 0;
     }
 
-    internal static void cas(std.ie* f)
+    internal static void tidyContainerB(std.ContainerBVal* f)
     {
         tidyContainer((std.ContainerVal*)f);
     }
 
-    internal static void cat(std.ei* f)
+    internal static void tidyContainerA(std.ContainerAVal* f)
     {
         tidyContainer((std.ContainerVal*)f);
     }
 
-    internal static void cgv(std.jk* f, std.jp* _Al)
+    internal static void tidyContainerC(std.ContainerCVal* f, std.ContainerCAllocator* _Al)
     {
         tidyContainer((std.ContainerVal*)f);
     }
 
-    internal static void cbg(std.ib* _Al, std.hy* node)
+    internal static void freeCStringMapBNode(std.CStringMapBAllocator* _Al, std.CStringMapBNode* node)
     {
         destroyCString((ATL.CString*)((nint)node + 16));
         op_delete(node);
     }
 
-    internal static void cbi(std.em* _Al, std.ej* node)
+    internal static void freeCStringMapANode(std.CStringMapAAllocator* _Al, std.CStringMapANode* node)
     {
         destroyCString((ATL.CString*)((nint)node + 16));
         op_delete(node);

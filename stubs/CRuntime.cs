@@ -22,23 +22,23 @@ internal static class std
 	internal struct TreeAllocator { }
 	internal struct Container { }
 	internal struct ContainerVal { }
-	internal struct ee { }
-	internal struct ei { }
-	internal struct ej { }
-	internal struct ek { }
-	internal struct el { }
-	internal struct em { }
-	internal struct en { }
-	internal struct hu { }
-	internal struct hx { }
-	internal struct hy { }
-	internal struct hz { }
-	internal struct ib { }
-	internal struct ie { }
-	internal struct ih { }
-	internal struct iv { }
-	internal struct jk { }
-	internal struct jp { }
+	internal struct CStringMapA { }
+	internal struct ContainerAVal { }
+	internal struct CStringMapANode { }
+	internal struct CStringMapAVal { }
+	internal struct CStringMapATree { }
+	internal struct CStringMapAAllocator { }
+	internal struct ContainerA { }
+	internal struct CStringMapB { }
+	internal struct CStringMapBTree { }
+	internal struct CStringMapBNode { }
+	internal struct CStringMapBVal { }
+	internal struct CStringMapBAllocator { }
+	internal struct ContainerBVal { }
+	internal struct ContainerB { }
+	internal struct ContainerC { }
+	internal struct ContainerCVal { }
+	internal struct ContainerCAllocator { }
 }
 
 internal struct __clr_placement_new_t { }

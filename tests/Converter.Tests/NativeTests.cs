@@ -35,18 +35,18 @@ public unsafe class NativeTests
 		CTrackFinalizationData* data = (CTrackFinalizationData*)Module1.@new(460u);
 		bool[] ready = new bool[5];
 
-		ready[0] = Module1.ccp(item, data);
+		ready[0] = Module1.cPPQItemIsReadyForFinalization(item, data);
 		foreach (int at in new[] { 452, 454 })
 		{
 			*((byte*)data + at) = 1;
-			ready[at == 452 ? 1 : 2] = Module1.ccp(item, data);
+			ready[at == 452 ? 1 : 2] = Module1.cPPQItemIsReadyForFinalization(item, data);
 			*((byte*)data + at) = 0;
 		}
 		*((byte*)item + 496) = 1;
-		ready[3] = Module1.ccp(item, data);
+		ready[3] = Module1.cPPQItemIsReadyForFinalization(item, data);
 		*((byte*)item + 12) = 1;
 		*((byte*)item + 496) = 0;
-		ready[4] = Module1.ccp(item, data);
+		ready[4] = Module1.cPPQItemIsReadyForFinalization(item, data);
 
 		Assert.Equal(new[] { true, false, false, false, false }, ready);
 	}
@@ -56,18 +56,18 @@ public unsafe class NativeTests
 	{
 		CPPQItem* item = (CPPQItem*)Module1.@new(600u);
 
-		Assert.True(Module1.ccg(item));
+		Assert.True(Module1.cPPQItemIsPending(item));
 		Module1.ccj(item);
 		Assert.True(Module1.cce(item) && !Module1.ccf(item));
-		Module1.ccn(item);
-		Assert.True(Module1.ccf(item) && !Module1.ccg(item));
-		Module1.ccc(item, false);
-		Module1.ccd(item, true);
-		Assert.False(Module1.ccf(item) || Module1.ccg(item));
-		Module1.cby(item, false);
-		Assert.False(Module1.ccm(item));
-		Module1.cby(item, true);
-		Assert.True(Module1.ccm(item));
+		Module1.cPPQItemMarkFinished(item);
+		Assert.True(Module1.ccf(item) && !Module1.cPPQItemIsPending(item));
+		Module1.cPPQItemSetIsFinished(item, false);
+		Module1.cPPQItemSetFailedInPpq(item, true);
+		Assert.False(Module1.ccf(item) || Module1.cPPQItemIsPending(item));
+		Module1.cPPQItemSetWasCanceled(item, false);
+		Assert.False(Module1.cPPQItemWasCanceled(item));
+		Module1.cPPQItemSetWasCanceled(item, true);
+		Assert.True(Module1.cPPQItemWasCanceled(item));
 	}
 
 	[Fact]
@@ -94,11 +94,11 @@ public unsafe class NativeTests
 		Module1.constructThreadObject((CTThreadObject*)connector, () => Thread.Sleep(5));
 		byte* reporter = (byte*)Module1.getConversionProgressReporter();
 
-		Assert.True(Module1.bza(connector));
+		Assert.True(Module1.cPPQConnectorConnect(connector));
 		Assert.Contains((int)connector + 56, Module1.listenersOf((int*)(reporter + 104)));
 		Assert.Contains((int)connector + 60, Module1.listenersOf((int*)(reporter + 20)));
 		Assert.True(Module1.isThreadActive((CTThreadObject*)connector));
-		Module1.bzb(connector);
+		Module1.cPPQConnectorDisconnect(connector);
 
 		Assert.DoesNotContain((int)connector + 56, Module1.listenersOf((int*)(reporter + 104)));
 		Assert.DoesNotContain((int)connector + 60, Module1.listenersOf((int*)(reporter + 20)));
@@ -110,7 +110,7 @@ public unsafe class NativeTests
 	{
 		CPPQConnector* connector = (CPPQConnector*)Module1.@new(64u);
 
-		Assert.False(Module1.bza(connector));
+		Assert.False(Module1.cPPQConnectorConnect(connector));
 		Assert.DoesNotContain((int)connector + 56, Module1.listenersOf((int*)((byte*)Module1.getConversionProgressReporter() + 104)));
 	}
 
@@ -120,8 +120,8 @@ public unsafe class NativeTests
 		CONVERSION_RESULT[] results = { CONVERSION_RESULT.SUCCESS, CONVERSION_RESULT.SUCCESS_WITH_ERRORS, CONVERSION_RESULT.FAILED, (CONVERSION_RESULT)9 };
 		PLAYER_PROXY[] players = { PLAYER_PROXY.WMP, PLAYER_PROXY.ARCADE, PLAYER_PROXY.TORMERA, (PLAYER_PROXY)9 };
 
-		Assert.Equal(new[] { 1, 2, 3, 0 }, results.Select(result => (int)Module1.cbr(result)));
-		Assert.Equal(new[] { 0, 1, 2, -1 }, players.Select(player => (int)Module1.cbs(player)));
+		Assert.Equal(new[] { 1, 2, 3, 0 }, results.Select(result => (int)Module1.toEConversionResults(result)));
+		Assert.Equal(new[] { 0, 1, 2, -1 }, players.Select(player => (int)Module1.toEPlayer(player)));
 	}
 
 	[Fact]
@@ -131,7 +131,7 @@ public unsafe class NativeTests
 		ATL.CString* tooltip = Text("track 1");
 		int percent = 40;
 
-		Module1.cbo(null, status, tooltip, &percent);
+		Module1.cJobGetStatus(null, status, tooltip, &percent);
 
 		Assert.Equal(new[] { "", "", "-1" }, new[] { Read((int)status), Read((int)tooltip), percent.ToString() });
 	}
@@ -148,11 +148,11 @@ public unsafe class NativeTests
 		*(int*)(stored + 4) = (int)tags;
 		*(int*)(stored + 8) = 3;
 		MemoryStream stream = new MemoryStream();
-		Module1.ccz((CPictureTagArgs*)stored, Archive(stream, 0));
+		Module1.pictureTagArraySerialize((CPictureTagArgs*)stored, Archive(stream, 0));
 		byte* loaded = (byte*)Module1.@new(20u);
 
-		Module1.ccz((CPictureTagArgs*)loaded, Archive(new MemoryStream(stream.ToArray()), 1));
-		CArchiveException error = Assert.Throws<CArchiveException>(() => Module1.ccz((CPictureTagArgs*)Module1.@new(20u), Archive(new MemoryStream(stream.ToArray(), 0, 40), 1)));
+		Module1.pictureTagArraySerialize((CPictureTagArgs*)loaded, Archive(new MemoryStream(stream.ToArray()), 1));
+		CArchiveException error = Assert.Throws<CArchiveException>(() => Module1.pictureTagArraySerialize((CPictureTagArgs*)Module1.@new(20u), Archive(new MemoryStream(stream.ToArray(), 0, 40), 1)));
 
 		Assert.Equal(3, *(int*)(loaded + 8));
 		Assert.Equal(Enumerable.Range(0, 72).Select(i => tags[i]), Enumerable.Range(0, 72).Select(i => ((byte*)*(int*)(loaded + 4))[i]));
