@@ -705,7 +705,7 @@ unsafe partial class Module1
         dialogOnInitDialog((CDialog*)f);
         modifyStyle((CWnd*)f, 0u, 0x02000000u, 0u);
         modifyStyle((CWnd*)f, 0x10000000u, 0u, 0u);
-        bwm(f);
+        wizardSheetCreatePages(f);
         wizardSheetApplyLayout(f);
         return 1;
     }

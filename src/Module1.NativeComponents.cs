@@ -6,7 +6,7 @@ using System.Security;
 
 internal unsafe partial class Module1
 {
-    internal static void bwm(CDVDRecordingWizardSheet* f)
+    internal static void wizardSheetCreatePages(CDVDRecordingWizardSheet* f)
     {
         for (int p = 0; p < 2; p = p + 1)
         {
@@ -31,7 +31,7 @@ internal unsafe partial class Module1
                     @in = (CDVDRecordingWizardSheet*)0;
                 }
 
-                @if = buc(page1Memory, (CWnd*)f, (IDVDRecordingWizardSheet*)@in);
+                @if = wizardPage1Construct(page1Memory, (CWnd*)f, (IDVDRecordingWizardSheet*)@in);
             }
             else
             {
@@ -68,7 +68,7 @@ internal unsafe partial class Module1
                     hr = (CDVDRecordingWizardSheet*)0;
                 }
 
-                @do = bus(page2Memory, (CWnd*)f, (IDVDRecordingWizardSheet*)hr);
+                @do = wizardPage2Construct(page2Memory, (CWnd*)f, (IDVDRecordingWizardSheet*)hr);
             }
             else
             {
@@ -98,13 +98,13 @@ internal unsafe partial class Module1
             by = (CDVDRecordingWizardPage2*)0;
         }
 
-        bxi(f, (ITrackConversionProgressListener*)by);
+        wizardSheetAddTrackConversionProgressListener(f, (ITrackConversionProgressListener*)by);
     }
 
-    internal static CDVDRecordingWizardPage* bwo(CDVDRecordingWizardSheet* f, int idx)
+    internal static CDVDRecordingWizardPage* wizardSheetGetPage(CDVDRecordingWizardSheet* f, int idx)
     {
         CDVDRecordingWizardPage* p;
-        if (!bws(f, idx))
+        if (!wizardSheetIsValidPageIndex(f, idx))
         {
             p = (CDVDRecordingWizardPage*)0;
         }
@@ -117,16 +117,16 @@ internal unsafe partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool bwr(CDVDRecordingWizardSheet* f)
+    internal static bool wizardSheetActivateNextPage(CDVDRecordingWizardSheet* f)
     {
         wizardSheetDeactivatePage(f, *(int*)((nint)f + 196));
         *(int*)((nint)f + 196) = *(int*)((nint)f + 196) + 1;
-        bool p = bwp(f, *(int*)((nint)f + 196));
+        bool p = wizardSheetActivatePage(f, *(int*)((nint)f + 196));
         return p;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool bws(CDVDRecordingWizardSheet* f, int idx)
+    internal static bool wizardSheetIsValidPageIndex(CDVDRecordingWizardSheet* f, int idx)
     {
         int p;
         if (idx >= 0 && idx < 2)
@@ -143,7 +143,7 @@ internal unsafe partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool bwt(CDVDRecordingWizardSheet* f, int idx)
+    internal static bool wizardSheetIsLastPage(CDVDRecordingWizardSheet* f, int idx)
     {
         int t;
         if (idx == 1)
@@ -159,14 +159,14 @@ internal unsafe partial class Module1
         return p;
     }
 
-    internal static void bwu(CDVDRecordingWizardSheet* f)
+    internal static void wizardSheetNext(CDVDRecordingWizardSheet* f)
     {
-        bwd((CDVDRecordingWizardSheet*)((nint)f - 172));
+        wizardSheetMoveNext((CDVDRecordingWizardSheet*)((nint)f - 172));
     }
 
-    internal static void bwv(CDVDRecordingWizardSheet* f)
+    internal static void wizardSheetClose(CDVDRecordingWizardSheet* f)
     {
-        bwc((CDVDRecordingWizardSheet*)((nint)f - 172));
+        wizardSheetDestroy((CDVDRecordingWizardSheet*)((nint)f - 172));
     }
 
     internal static void bwy(CDVDRecordingWizardSheet* f, [MarshalAs(UnmanagedType.U1)] bool state)
@@ -181,13 +181,13 @@ internal unsafe partial class Module1
         return p;
     }
 
-    internal static void bxa(CDVDRecordingWizardSheet* f, [MarshalAs(UnmanagedType.U1)] bool hasErrors)
+    internal static void wizardSheetSetHasErrors(CDVDRecordingWizardSheet* f, [MarshalAs(UnmanagedType.U1)] bool hasErrors)
     {
         *(bool*)((nint)f - 172 + 205) = hasErrors;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool bxb(CDVDRecordingWizardSheet* f)
+    internal static bool wizardSheetHasErrors(CDVDRecordingWizardSheet* f)
     {
         bool p = *(byte*)((nint)f - 172 + 205) != 0;
         return p;
@@ -205,33 +205,33 @@ internal unsafe partial class Module1
         return p;
     }
 
-    internal static void bxe(CDVDRecordingWizardSheet* f)
+    internal static void wizardSheetOnRecordingFinished(CDVDRecordingWizardSheet* f)
     {
-        if (ctr())
+        if (hasShutdownStarted())
         {
             return;
         }
 
-        bxg((CDVDRecordingWizardSheet*)((nint)f - 172));
-        bwg((CDVDRecordingWizardSheet*)((nint)f - 172));
+        wizardSheetLeaveLockedMode((CDVDRecordingWizardSheet*)((nint)f - 172));
+        wizardSheetMoveNextUnlessLastPage((CDVDRecordingWizardSheet*)((nint)f - 172));
     }
 
-    internal static void bxf(CDVDRecordingWizardSheet* f)
+    internal static void wizardSheetOnRecordingStarted(CDVDRecordingWizardSheet* f)
     {
-        bxh((CDVDRecordingWizardSheet*)((nint)f - 172));
+        wizardSheetEnterLockedMode((CDVDRecordingWizardSheet*)((nint)f - 172));
     }
 
-    internal static void bxi(CDVDRecordingWizardSheet* f, ITrackConversionProgressListener* pListener)
+    internal static void wizardSheetAddTrackConversionProgressListener(CDVDRecordingWizardSheet* f, ITrackConversionProgressListener* pListener)
     {
         cTrackConversionProgressNotifierAddListener((CTrackConversionProgressNotifier*)((nint)f + 212), pListener);
     }
 
-    internal static void bxj(CDVDRecordingWizardSheet* f, ITrackConversionProgressListener* pListener)
+    internal static void wizardSheetRemoveTrackConversionProgressListener(CDVDRecordingWizardSheet* f, ITrackConversionProgressListener* pListener)
     {
         cTrackConversionProgressNotifierRemoveListener((CTrackConversionProgressNotifier*)((nint)f + 212), pListener);
     }
 
-    internal static void bxl(CDVDRecordingWizardSheet* f, ATL.CString* trackFilePath, CRect videoWindowRect)
+    internal static void wizardSheetShowPreview(CDVDRecordingWizardSheet* f, ATL.CString* trackFilePath, CRect videoWindowRect)
     {
         destroyCString(trackFilePath);
     }
@@ -241,20 +241,20 @@ internal unsafe partial class Module1
         destroyCString(trackFilePath);
     }
 
-    internal static CRuntimeClass* bxt()
+    internal static CRuntimeClass* fullScreenDlgGetBaseClass()
     {
         CRuntimeClass* f = getDialogThisClass();
         return f;
     }
 
-    internal static AFX_MSGMAP* bxv(CFullScreenDlg* f)
+    internal static AFX_MSGMAP* fullScreenDlgGetMessageMap(CFullScreenDlg* f)
     {
-        AFX_MSGMAP* p = bxw();
+        AFX_MSGMAP* p = fullScreenDlgGetThisMessageMap();
         return p;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool byc(CFullScreenDlg* f)
+    internal static bool fullScreenDlgIsWindowValid(CFullScreenDlg* f)
     {
         bool p;
         if (*(int*)((nint)f - 168 + 32) != 0 && IsWindow(*(int*)((nint)f - 168 + 32)) != 0)
@@ -269,19 +269,19 @@ internal unsafe partial class Module1
         return p;
     }
 
-    internal static int byd(CFullScreenDlg* f)
+    internal static int fullScreenDlgOnInitDialog(CFullScreenDlg* f)
     {
         int p;
         dialogOnInitDialog((CDialog*)f);
         nint hr = (nint)f + 172;
-        uint t = aif;
+        uint t = fullScreenDlgBackgroundColor;
         gdiObjectAttach((CGdiObject*)hr, (void*)CreateSolidBrush(t));
-        byi(f);
+        fullScreenDlgMaximize(f);
         p = 1;
         return p;
     }
 
-    internal static void bye(CFullScreenDlg* f)
+    internal static void fullScreenDlgOnDestroy(CFullScreenDlg* f)
     {
         gdiObjectDeleteObject((CGdiObject*)((nint)f + 172));
         cwndOnDestroy((CWnd*)f);
@@ -295,7 +295,7 @@ internal unsafe partial class Module1
     {
     }
 
-    internal static HBRUSH__* byh(CFullScreenDlg* f, CDC* pDC, CWnd* pWnd, uint nCtlColor)
+    internal static HBRUSH__* fullScreenDlgOnCtlColor(CFullScreenDlg* f, CDC* pDC, CWnd* pWnd, uint nCtlColor)
     {
         CBrush* hr = (CBrush*)((nint)f + 172);
         int ar;
@@ -316,10 +316,10 @@ internal unsafe partial class Module1
     {
     }
 
-    internal static double byt(CWndFPSReader* f)
+    internal static double wndFPSReaderMeasureFps(CWndFPSReader* f)
     {
         int p;
-        if (!bys(f))
+        if (!wndFPSReaderStartThread(f))
         {
             double t = 0.0d;
             return t;

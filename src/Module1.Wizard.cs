@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 internal unsafe partial class Module1
 {
-    internal const uint aif = 0u;
+    internal const uint fullScreenDlgBackgroundColor = 0u;
 
     private static AFX_MSGMAP* wizardPageMessageMap;
     private static AFX_MSGMAP* wizardPage1MessageMap;
@@ -55,7 +55,7 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static AFX_MSGMAP* bxw()
+    internal static AFX_MSGMAP* fullScreenDlgGetThisMessageMap()
     {
         fixed (AFX_MSGMAP** map = &fullScreenDlgMessageMap)
         {
@@ -75,22 +75,22 @@ internal unsafe partial class Module1
         return wizardPageClass;
     }
 
-    internal static CDVDRecordingWizardPage1* buc(CDVDRecordingWizardPage1* f, CWnd* pParent, IDVDRecordingWizardSheet* pSheet)
+    internal static CDVDRecordingWizardPage1* wizardPage1Construct(CDVDRecordingWizardPage1* f, CWnd* pParent, IDVDRecordingWizardSheet* pSheet)
     {
         *(int*)((nint)f + 176) = (int)pSheet;
         return f;
     }
 
-    internal static CDVDRecordingWizardPage2* bus(CDVDRecordingWizardPage2* f, CWnd* pParent, IDVDRecordingWizardSheet* pSheet)
+    internal static CDVDRecordingWizardPage2* wizardPage2Construct(CDVDRecordingWizardPage2* f, CWnd* pParent, IDVDRecordingWizardSheet* pSheet)
     {
         *(int*)((nint)f + 176) = (int)pSheet;
         return f;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool bwp(CDVDRecordingWizardSheet* f, int idx)
+    internal static bool wizardSheetActivatePage(CDVDRecordingWizardSheet* f, int idx)
     {
-        CDVDRecordingWizardPage* page = bwo(f, idx);
+        CDVDRecordingWizardPage* page = wizardSheetGetPage(f, idx);
         if (page == null)
         {
             return false;
@@ -103,7 +103,7 @@ internal unsafe partial class Module1
 
     internal static void wizardSheetDeactivatePage(CDVDRecordingWizardSheet* f, int idx)
     {
-        CDVDRecordingWizardPage* page = bwo(f, idx);
+        CDVDRecordingWizardPage* page = wizardSheetGetPage(f, idx);
         if (page != null)
         {
             showWindow((CWnd*)page, 0);
@@ -117,7 +117,7 @@ internal unsafe partial class Module1
             wizardSheetDeactivatePage(f, idx);
         }
 
-        bwp(f, *(int*)((nint)f + 196));
+        wizardSheetActivatePage(f, *(int*)((nint)f + 196));
     }
 
     internal static void wizardSheetStopTimer(CDVDRecordingWizardSheet* f)
@@ -130,7 +130,7 @@ internal unsafe partial class Module1
         CDVDRecordingWizardPage2* page2 = (CDVDRecordingWizardPage2*)*(int*)((nint)f + 192);
         if (page2 != null)
         {
-            bxj(f, (ITrackConversionProgressListener*)((nint)page2 + 312));
+            wizardSheetRemoveTrackConversionProgressListener(f, (ITrackConversionProgressListener*)((nint)page2 + 312));
         }
 
         for (int idx = 0; idx < 2; idx = idx + 1)
@@ -140,38 +140,38 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static void bwc(CDVDRecordingWizardSheet* f)
+    internal static void wizardSheetDestroy(CDVDRecordingWizardSheet* f)
     {
         dialogDestroy((CDialog*)f);
     }
 
-    internal static void bwd(CDVDRecordingWizardSheet* f)
+    internal static void wizardSheetMoveNext(CDVDRecordingWizardSheet* f)
     {
-        bwr(f);
+        wizardSheetActivateNextPage(f);
     }
 
-    internal static void bwg(CDVDRecordingWizardSheet* f)
+    internal static void wizardSheetMoveNextUnlessLastPage(CDVDRecordingWizardSheet* f)
     {
-        if (!bwt(f, *(int*)((nint)f + 196)))
+        if (!wizardSheetIsLastPage(f, *(int*)((nint)f + 196)))
         {
-            bwr(f);
+            wizardSheetActivateNextPage(f);
         }
     }
 
-    internal static void bxg(CDVDRecordingWizardSheet* f)
+    internal static void wizardSheetLeaveLockedMode(CDVDRecordingWizardSheet* f)
     {
         *(int*)((nint)f + 184) = 0;
         wizardSheetStopTimer(f);
     }
 
-    internal static void bxh(CDVDRecordingWizardSheet* f)
+    internal static void wizardSheetEnterLockedMode(CDVDRecordingWizardSheet* f)
     {
         *(int*)((nint)f + 184) = 1;
         *(int*)((nint)f + 200) = (int)SetTimer(*(int*)((nint)f + 32), 3u, 500u, 0);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool ctr()
+    internal static bool hasShutdownStarted()
     {
         return Environment.HasShutdownStarted;
     }
@@ -184,7 +184,7 @@ internal unsafe partial class Module1
 
     internal static void wizardPage2OnTimerTick(CDVDRecordingWizardPage2* f)
     {
-        if (bxb((CDVDRecordingWizardSheet*)wizardPageGetSheet((CDVDRecordingWizardPage*)f)))
+        if (wizardSheetHasErrors((CDVDRecordingWizardSheet*)wizardPageGetSheet((CDVDRecordingWizardPage*)f)))
         {
             wizardPageShowInfoIcon((CDVDRecordingWizardPage*)f);
         }
@@ -194,13 +194,13 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static void byi(CFullScreenDlg* f)
+    internal static void fullScreenDlgMaximize(CFullScreenDlg* f)
     {
         showWindow((CWnd*)f, 3);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool bys(CWndFPSReader* f)
+    internal static bool wndFPSReaderStartThread(CWndFPSReader* f)
     {
         if (cTThreadObjectCreate((CTThreadObject*)f) == -1)
         {

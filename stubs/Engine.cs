@@ -303,14 +303,14 @@ public static unsafe class ConversionEngine
 		Module1.setPluggableModules(recorder, (ITormeraManager*)*(int*)Native, (IConverterFeatures*)*(int*)(Native + 4));
 		Module1.addDvdRecorderListener(recorder, (IDVDRecorderListener*)Native);
 		CFullScreenDlg* fullScreen = (CFullScreenDlg*)Module1.@new(180u);
-		Module1.byd(fullScreen);
+		Module1.fullScreenDlgOnInitDialog(fullScreen);
 		Module1.wizardSheetOnInitDialog(sheet);
 		Module1.dvdRecordingWizardShown(recorder);
 		*(int*)((byte*)recorder + 212) = (int)media;
 		*(int*)((byte*)recorder + 232) = media[1];
 		Module1.prepareToStartRecording(recorder);
-		Module1.bwu((CDVDRecordingWizardSheet*)((byte*)sheet + 172));
-		Module1.bxf((CDVDRecordingWizardSheet*)((byte*)sheet + 172));
+		Module1.wizardSheetNext((CDVDRecordingWizardSheet*)((byte*)sheet + 172));
+		Module1.wizardSheetOnRecordingStarted((CDVDRecordingWizardSheet*)((byte*)sheet + 172));
 		Module1.cTThreadObjectCreate((CTThreadObject*)((byte*)recorder + 4));
 		Module1.cTThreadObjectResume((CTThreadObject*)((byte*)recorder + 4));
 		do
@@ -319,11 +319,11 @@ public static unsafe class ConversionEngine
 			progress(*(int*)((byte*)sheet + 196), Module1.getRecordingProgressRatio(recorder));
 		}
 		while (Module1.isRecorderBusy(recorder));
-		Module1.bxe((CDVDRecordingWizardSheet*)((byte*)sheet + 172));
+		Module1.wizardSheetOnRecordingFinished((CDVDRecordingWizardSheet*)((byte*)sheet + 172));
 		Module1.wizardSheetOnDestroy(sheet);
 		Module1.dvdRecordingWizardClosed(recorder);
 		Module1.removeDvdRecorderListener(recorder, (IDVDRecorderListener*)Native);
-		Module1.bye(fullScreen);
+		Module1.fullScreenDlgOnDestroy(fullScreen);
 		Module1.op_delete(fullScreen);
 		Module1.op_delete(sheet);
 		Module1.op_delete(media);

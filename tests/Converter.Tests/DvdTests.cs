@@ -83,15 +83,15 @@ public unsafe class DvdTests
 	public void WizardKeepsItsPagesInBoundsAndMovesToTheLastPage()
 	{
 		CDVDRecordingWizardSheet* sheet = (CDVDRecordingWizardSheet*)Module1.@new(216u);
-		Module1.bwm(sheet);
+		Module1.wizardSheetCreatePages(sheet);
 
-		Assert.Equal(new[] { false, true, true, false }, new[] { -1, 0, 1, 2 }.Select(idx => Module1.bws(sheet, idx)));
-		Assert.True(Module1.bwo(sheet, 1) != null);
-		Assert.True(Module1.bwo(sheet, 2) == null);
-		Assert.False(Module1.bwt(sheet, 0));
-		Assert.True(Module1.bwr(sheet));
-		Assert.True(Module1.bwt(sheet, *(int*)((byte*)sheet + 196)));
-		Assert.False(Module1.bwr(sheet));
+		Assert.Equal(new[] { false, true, true, false }, new[] { -1, 0, 1, 2 }.Select(idx => Module1.wizardSheetIsValidPageIndex(sheet, idx)));
+		Assert.True(Module1.wizardSheetGetPage(sheet, 1) != null);
+		Assert.True(Module1.wizardSheetGetPage(sheet, 2) == null);
+		Assert.False(Module1.wizardSheetIsLastPage(sheet, 0));
+		Assert.True(Module1.wizardSheetActivateNextPage(sheet));
+		Assert.True(Module1.wizardSheetIsLastPage(sheet, *(int*)((byte*)sheet + 196)));
+		Assert.False(Module1.wizardSheetActivateNextPage(sheet));
 	}
 
 	[Fact]
@@ -102,7 +102,7 @@ public unsafe class DvdTests
 		int compact = Module1.wizardSheetGetTemplateId(sheet, CDVDRecordingWizardPage.Layout.Compact);
 		int standard = Module1.wizardSheetGetTemplateId(sheet, CDVDRecordingWizardPage.Layout.Standard);
 		int movable = Module1.wizardSheetOnNcHitTest(sheet, default(CPoint));
-		Module1.bxh(sheet);
+		Module1.wizardSheetEnterLockedMode(sheet);
 		int locked = Module1.wizardSheetOnNcHitTest(sheet, default(CPoint));
 
 		Assert.Equal(new[] { 1933, 1932, 1, 0 }, new[] { compact, standard, movable, locked });
