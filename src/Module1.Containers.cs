@@ -2,7 +2,6 @@ using System;
 
 unsafe partial class Module1
 {
-    //CConversionProblem::FileInfo copy constructor
     internal static void constructFileInfo(CConversionProblem.FileInfo* f, CConversionProblem.FileInfo* source)
     {
         constructCString((ATL.CString*)f, (ATL.CString*)source);

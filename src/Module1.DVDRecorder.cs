@@ -3,14 +3,12 @@ using System.Runtime.InteropServices;
 
 unsafe partial class Module1
 {
-    //CDVDRecorder::CDVDRecorder
     internal static CDVDRecorder* constructDVDRecorder(CDVDRecorder* f)
     {
         constructThreadObject((CTThreadObject*)((byte*)f + 4), () => transferDVD(f));
         return f;
     }
 
-    //CDVDRecorder
     internal static int startConvertSession(CDVDRecorder* f, ConvertSession sessionType)
     {
         int sessionId = TormeraComponents.MM.MMHolder.MusicOrganizer.StartTormeraSession();
@@ -18,13 +16,11 @@ unsafe partial class Module1
         return sessionId;
     }
 
-    //CDVDRecorder
     internal static void finishConversion(CDVDRecorder* f, ATL.CString* trackFilePath, [MarshalAs(UnmanagedType.U1)] bool wasCanceled, [MarshalAs(UnmanagedType.U1)] bool isSuccess)
     {
         destroyCString(trackFilePath);
     }
 
-    //CDVDRecorder
     internal static void resetPreviewState(CDVDRecorder* f, int previewState)
     {
         *(int*)((byte*)f + 228) = previewState;
